@@ -266,7 +266,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
         private static class URL
         {
             /// <summary> 연결 기본 주소 </summary>
-            private static string _base = "https://pay.allthatpay.kr/alltalkpay/v2";
+            private static string _base = System.Configuration.ConfigurationManager.AppSettings["Alltalkpay.BaseUrl"] ?? "https://pay.allthatpay.kr/alltalkpay/v2";
             /// <summary> 정보 전송 </summary>
             private static string _send = "/putPaySms.do";
             /// <summary> 결제 취소 </summary>

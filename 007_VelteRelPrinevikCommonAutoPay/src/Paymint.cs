@@ -18,7 +18,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
         private static class URL
         {
             //BaseURL
-            private static string _base = @"https://erp-api.payssam.kr";
+            private static string _base = System.Configuration.ConfigurationManager.AppSettings["Paymint.BaseUrl"] ?? @"https://erp-api.payssam.kr";
 
             //To Test
             private static string _test = @"http://stg.paymint.co.kr:10200";

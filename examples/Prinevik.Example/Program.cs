@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using VelteRel.Prinevik.Common.AutoPay;
+
+namespace Prinevik.Example
+{
+    /// <summary>The libraries' host in a few lines: one verb a library.</summary>
+    public static partial class Program
+    {
+        private static readonly Dictionary<string, Action<string[]>> Verbs = new Dictionary<string, Action<string[]>>
+        {
+            ["paymint"] = _ => PaymintVerb(),
+            ["alltalkpay"] = _ => AlltalkpayVerb(),
+        };
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            if (args.Length == 0 || !Verbs.ContainsKey(args[0]))
+            {
+                Console.WriteLine("usage: Prinevik.Example.exe VERB [ARG]\nverbs: " + string.Join(", ", Verbs.Keys));
+                return 1;
+            }
+            Verbs[args[0]](args);
+            return 0;
+        }
+
+        private static void PaymintVerb()
+        {
+            var bill = new Paymint.Bill { bill_id = "EX" + DateTime.Now.Ticks, product_nm = "회원권", member_nm = "홍길동", phone = "01012345678", price = "15000" };
+            var sent = Paymint.RequestSend("key", "member", "merchant", bill);
+            Console.WriteLine($"send: {sent.code} {sent.shortURL}");
+            var read = Paymint.RequestRead("key", "member", "merchant", bill.bill_id);
+            Console.WriteLine($"read: {read.appr_state} {read.GetState()} {read.appr_price}");
+            Console.WriteLine($"remain: {Paymint.RequestRemainCount("key")}");
+            var cancel = Paymint.RequestCancel("key", "member", "merchant", bill);
+            Console.WriteLine($"cancel: {cancel.code} -> {Paymint.RequestRead("key", "member", "merchant", bill.bill_id).GetState()}");
+        }
+
+        private static void AlltalkpayVerb()
+        {
+            var bill = new Alltalkpay.BillData { req_posNo = "CVS", req_busiNo = "1234567890", req_trmlId = "T1", req_productNm = "회원권", req_tranAmt = "15000", req_receiveNo = "01012345678" };
+            Console.WriteLine("send: " + Alltalkpay.RequestSend("key", bill));
+            Console.WriteLine("approvals: " + Alltalkpay.RequestPayData("key", "CVS", DateTime.Now.ToString("yyyyMMdd")));
+            Console.WriteLine("cancel: " + Alltalkpay.RequestCancel("key", new Alltalkpay.CancelData { req_posNo = "CVS", req_approveNo = "00000000" }));
+        }
+    }
+}
