@@ -88,9 +88,8 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
                 Assembly asm = Assembly.GetExecutingAssembly();
 
                 string path = asm.Location;
-                // Trims the file name by cutting at the last backslash, so this assumes a
-                // Windows-style path.
-                path = path.Substring(0, path.LastIndexOf("\\"));
+                // Trims the file name, leaving the assembly's folder.
+                path = Path.GetDirectoryName(path);
                 path = Path.Combine(path, _asmPath);
                 path = Path.Combine(path, asmName + ".dll");
                 if (!File.Exists(path))
@@ -318,7 +317,7 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
 
             switch (packet.command)
             {
-                case PacketCommand.CERTIFICATION_USER:
+                case PacketCommand.User_Certification:
                     {
                         Dictionary<string, string> dic = new Dictionary<string, string>();
                         // Listeners receive the dictionary boxed as object and must cast it back
@@ -332,14 +331,14 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
                     }
                     break;
 
-                case PacketCommand.ADD_USER:
+                case PacketCommand.Add_User:
                     {
                         switch (packet.result)
                         {
                             case CommandResult.SUCCESS:
                             // A card that is already registered counts as success, so repeating a
                             // registration reports true.
-                            case CommandResult.ALREADY_CARD_NO:
+                            case CommandResult.EXIST_ID:
                                 result = true;
                                 break;
                         }
@@ -348,7 +347,7 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
                     }
                     break;
 
-                case PacketCommand.HOLDBACK:
+                case PacketCommand.Door_Status:
                     {
                         Device device = GetDeviceBySocketId(socketID);
                         if (ReferenceEquals(device, null))

@@ -11,6 +11,7 @@ namespace Prinevik.Example
         {
             ["paymint"] = _ => PaymintVerb(),
             ["alltalkpay"] = _ => AlltalkpayVerb(),
+            ["door"] = _ => DoorVerb(),
         };
 
         [STAThread]
