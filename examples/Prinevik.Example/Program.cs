@@ -12,6 +12,8 @@ namespace Prinevik.Example
             ["paymint"] = _ => PaymintVerb(),
             ["alltalkpay"] = _ => AlltalkpayVerb(),
             ["door"] = _ => DoorVerb(),
+            ["cid-kt"] = _ => KTVerb(),
+            ["cid-serial"] = SerialVerb,
         };
 
         [STAThread]
