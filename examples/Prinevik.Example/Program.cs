@@ -14,6 +14,7 @@ namespace Prinevik.Example
             ["door"] = _ => DoorVerb(),
             ["cid-kt"] = _ => KTVerb(),
             ["cid-serial"] = SerialVerb,
+            ["cid-skt"] = _ => SKTVerb(),
         };
 
         [STAThread]

@@ -806,6 +806,8 @@ namespace IxbeTro
         /// </summary>
         private void EvtProc_RecvSms(string strCaller, string strCallee, string strMessage)
         {
+            if (smsEvent != null)
+                smsEvent.Invoke(strCaller, strCallee, strMessage);
         }
 
         /// <summary>

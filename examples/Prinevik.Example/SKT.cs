@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using VelteRel.Prinevik.Common.Device.CID;
+
+namespace Prinevik.Example
+{
+    public static partial class Program
+    {
+        /// <summary>The IMS stand-in's network side: an incoming call, or an SMS when sms is given.</summary>
+        [DllImport("SKB_OpenAPI_IMS.dll")]
+        private static extern int IMS_Network_Incoming(string caller, string callee, string sms, int seconds);
+
+        /// <summary>Runs the message loop for a while; the message boxes that open are printed and closed, as a person would.</summary>
+        private static void Wait(int milliseconds)
+        {
+            using (var answer = new Timer { Interval = 100, Enabled = true })
+            {
+                answer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        Console.WriteLine($"message box: {box.Text}");
+                        box.Close();
+                    }
+                };
+                var watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < milliseconds)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+        }
+
+        /// <summary>Caller ID over SKT IMS; the stand-in's IMS_Network_Incoming plays the phone network.</summary>
+        private static void SKTVerb()
+        {
+            var cid = new MELMERIO();
+            Listen(cid);
+            cid.SMSEvent = (caller, callee, message) => Console.WriteLine($"sms: {caller} -> {callee}: {message}");
+            var account = new Dictionary<string, string>
+            {
+                ["phoneNumber"] = "070-1234-5678", ["authKey"] = "APPKEY", ["id"] = "shop01", ["passwd"] = "secret",
+                ["newId"] = "shop01", ["newPass"] = "secret", ["authNo"] = "1234",
+            };
+            Console.WriteLine("register: " + cid.EtcFunction("사용자등록", account));
+            Wait(500);
+            cid.Open(account);
+            Wait(500);
+            Console.WriteLine($"open: {cid.IsOpen}");
+            IMS_Network_Incoming("01099998888", "07012345678", null, 30);
+            IMS_Network_Incoming("01099998888", "07012345678", "예약 확인 부탁드립니다", 0);
+            Wait(500);
+            cid.ClickToCall("010-1111-2222");
+            Wait(500);
+            cid.Close();
+            Wait(500);
+            Console.WriteLine($"open: {cid.IsOpen}");
+        }
+    }
+}
