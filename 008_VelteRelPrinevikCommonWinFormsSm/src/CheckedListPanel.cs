@@ -845,12 +845,12 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             int count = _items.FindAll(t => t.Hide == false).Count;
 
             // The clamp below decides the result, the last full page. For example, 20 matches with
-            // 7 shown give 13.
+            // 7 shown give 13; when the matches fit on one page it is the top, 0.
             int index = _displayItemIndex + vScrollBar.Maximum;
-            if (index < 0)
-                index = 0;
             if (index + _displayCount > count)
                 index = count - _displayCount;
+            if (index < 0)
+                index = 0;
 
             if (_displayItemIndex != index)
             {

@@ -720,7 +720,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             }
             else
             {
-                picCheck.BackgroundImage = _imgCheckCloseOn;
+                picCheck.BackgroundImage = _imgCheckClose;
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VelteRel.Prinevik.AddIn.WinForms;
 
 namespace VelteRel.Prinevik.Common.WinForms.Smart
 {

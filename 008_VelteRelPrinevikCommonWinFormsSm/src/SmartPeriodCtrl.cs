@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VelteRel.Prinevik.Common.Utility;
 
 namespace VelteRel.Prinevik.Common.WinForms.Smart
 {

@@ -115,7 +115,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 if (value is DataTable)
                 {
                     if (!string.IsNullOrEmpty(_fieldName)
-                        && string.IsNullOrEmpty(_fieldCount))
+                        && !string.IsNullOrEmpty(_fieldCount))
                     {
                         DataTable dataTable = value as DataTable;
                         foreach (DataRow dataRow in dataTable.Rows)

@@ -13,8 +13,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 	internal class TextBoxEx : TextBox
 	{
         /// <summary>
-        /// Win32 GetKeyState from User32; OnKeyDown reads bit 0 of the NumLock state (virtual key
-        /// 144) to tell numpad digits from numpad navigation keys.
+        /// Win32 GetKeyState from User32, which Mono lacks; OnKeyDown reads the NumLock state through
+        /// Control.IsKeyLocked to tell numpad digits from numpad navigation keys.
         /// </summary>
         [DllImport("User32.dll")]
         public static extern short GetKeyState(int nVirtualKey);
@@ -109,7 +109,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 {
                     // The lengths match the formatted text: yyyy = 4, yyyy-MM = 7, yyyy-MM-dd =
                     // 10, yyyy-MM-dd HH:mm = 16, HH:mm = 5.
-                    if (_dateType == DateType.년도)
+                    if (_dateType == DateType.년)
                     {
                         this.MaxLength = 4;
                         this.Text = string.Empty;
@@ -151,7 +151,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
                 if (_type == TextBoxType.DateType)
                 {
-                    if (_dateType == DateType.년도)
+                    if (_dateType == DateType.년)
                     {
                         this.MaxLength = 4;
                         this.Text = string.Empty;
@@ -477,7 +477,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                                 }
                                 else if (_type == TextBoxType.DateType)
                                 {
-                                    if (this._dateType == DateType.년도 || this._dateType == DateType.년월 ||
+                                    if (this._dateType == DateType.년 || this._dateType == DateType.년월 ||
                                         this._dateType == DateType.년월일 || this._dateType == DateType.년월일시분)
                                     {
                                         if (_dateCheck == false)
@@ -636,7 +636,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                             e.KeyData == Keys.Back ||
                             e.KeyData == Keys.Return ||
                             e.KeyData == Keys.Tab) ;
-                    else if (((GetKeyState(144) & 1) == 1) && (e.KeyValue >= 96 && e.KeyValue <= 105)) ;
+                    else if (Control.IsKeyLocked(Keys.NumLock) && (e.KeyValue >= 96 && e.KeyValue <= 105)) ;
                     else
                     {
                         isSuppressKey = true;
@@ -1161,7 +1161,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             if (_ReturnValue.Length == 4)
             {
                 // No dash is added after a deletion, or when only a year is wanted.
-                if ((!this._dateCheck) && this._dateType != DateType.년도)
+                if ((!this._dateCheck) && this._dateType != DateType.년)
                 {
                     _ReturnValue = _ReturnValue + "-";
                 }
