@@ -599,6 +599,12 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 // leaves 10 px over, so both indexes step down one.
                 movePos += pt.Y % _itemHeight > 0 ? 1 : 0;
                 pos += pt.Y % _itemHeight > 0 ? 1 : 0;
+                // Past the last row (dropped above a fixed item from the bottom) the item stays
+                // in the last slot.
+                if (pos >= list.Count)
+                    pos = list.Count - 1;
+                if (movePos >= _items.Count)
+                    movePos = _items.Count - 1;
             }
 
             // The item moves only when dropped more than two thirds of a row from its starting

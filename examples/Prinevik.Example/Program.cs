@@ -15,6 +15,7 @@ namespace Prinevik.Example
             ["cid-kt"] = _ => KTVerb(),
             ["cid-serial"] = SerialVerb,
             ["cid-skt"] = _ => SKTVerb(),
+            ["controls"] = _ => ControlsVerb(),
         };
 
         [STAThread]
