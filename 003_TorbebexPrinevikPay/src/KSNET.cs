@@ -79,6 +79,7 @@ namespace Torbebex.Prinevik.Pay
 
             _frmRequestApproval.Type = RequestType.CASH_RECEIPT;
             _frmRequestApproval.ShowDialog();
+            _frmRequestApproval.IsRequestBoth = false;
             responses[1] = _frmRequestApproval.ResponseMsg;
             responses[0].ReceiptPaper = responses[1].ReceiptPaper;
             return responses;

@@ -10,7 +10,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 	/// <summary>
 	/// TextBox 에 숫자 스타일을 적용하고 백그라운드를 원하는 색상으로 표현.
 	/// </summary>
-	internal class TextBoxEx : TextBox
+	public class TextBoxEx : TextBox
 	{
         /// <summary>
         /// Win32 GetKeyState from User32, which Mono lacks; OnKeyDown reads the NumLock state through

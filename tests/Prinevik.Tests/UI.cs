@@ -34,13 +34,21 @@ namespace Prinevik.Tests
         {
             var answered = new List<string>();
             var before = Application.OpenForms.Cast<Form>().ToList();
+            var answering = new HashSet<Form>();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible && f.Modal).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible && f.Modal && !answering.Contains(f)).ToList())
                 {
                     answered.Add(form.Text);
-                    if (answer != null) answer(form); else form.Close();
+                    answering.Add(form);
+                    // Answered from the message queue, not inside Tick: a message box that the
+                    // answer opens is then answered by this timer too.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        if (answer != null) answer(form); else form.Close();
+                        answering.Remove(form);
+                    }));
                 }
             };
             timer.Start();
