@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using VelteRel.Prinevik.Common.AutoPay;
 
 namespace Prinevik.Example
@@ -16,6 +18,7 @@ namespace Prinevik.Example
             ["cid-serial"] = SerialVerb,
             ["cid-skt"] = _ => SKTVerb(),
             ["controls"] = _ => ControlsVerb(),
+            ["ksnet"] = _ => KSNETVerb(),
         };
 
         [STAThread]
@@ -28,6 +31,40 @@ namespace Prinevik.Example
             }
             Verbs[args[0]](args);
             return 0;
+        }
+
+        /// <summary>
+        /// Runs the call as a cashier would: each dialog that opens is confirmed with its OK button
+        /// (after atDialog, what happens at the terminal meanwhile), each message box read and closed.
+        /// </summary>
+        private static T Confirming<T>(Func<T> call, Action atDialog = null)
+        {
+            var answering = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 300, Enabled = true })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answering.Add(f)).ToList())
+                    {
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            if (form.Controls.Find("btnOK", true).FirstOrDefault() is IButtonControl ok)
+                            {
+                                Console.WriteLine($"dialog: {form.Text}: OK");
+                                atDialog?.Invoke();
+                                ok.PerformClick();
+                            }
+                            else
+                            {
+                                Console.WriteLine($"message box: {form.Text}");
+                                form.Close();
+                            }
+                            answering.Remove(form);
+                        }));
+                    }
+                };
+                return call();
+            }
         }
 
         private static void PaymintVerb()

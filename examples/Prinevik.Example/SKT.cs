@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using VelteRel.Prinevik.Common.Device.CID;
@@ -14,26 +13,19 @@ namespace Prinevik.Example
         [DllImport("SKB_OpenAPI_IMS.dll")]
         private static extern int IMS_Network_Incoming(string caller, string callee, string sms, int seconds);
 
-        /// <summary>Runs the message loop for a while; the message boxes that open are printed and closed, as a person would.</summary>
+        /// <summary>Runs the message loop for a while, answering the message boxes that open.</summary>
         private static void Wait(int milliseconds)
         {
-            using (var answer = new Timer { Interval = 100, Enabled = true })
+            Confirming(() =>
             {
-                answer.Tick += (s, e) =>
-                {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        Console.WriteLine($"message box: {box.Text}");
-                        box.Close();
-                    }
-                };
                 var watch = Stopwatch.StartNew();
                 while (watch.ElapsedMilliseconds < milliseconds)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(10);
                 }
-            }
+                return 0;
+            });
         }
 
         /// <summary>Caller ID over SKT IMS; the stand-in's IMS_Network_Incoming plays the phone network.</summary>
