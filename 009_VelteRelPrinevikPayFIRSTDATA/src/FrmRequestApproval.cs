@@ -664,8 +664,8 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
                 else
                 {
                     pnlCardCancel.Visible = false;
+                    txtMonthly.Text = "0";
                 }
-                txtMonthly.Text = "0";
             }
             else
             {
@@ -1149,7 +1149,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
             // two lines would leave the dialog open.
             if (success)
             {
-                MessageBox.Show("", "카드 승인 성공", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(msgText, "카드 승인 성공", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 _wait = false;
                 this.DialogResult = DialogResult.OK;

@@ -19,6 +19,7 @@ namespace Prinevik.Example
             ["cid-skt"] = _ => SKTVerb(),
             ["controls"] = _ => ControlsVerb(),
             ["ksnet"] = _ => KSNETVerb(),
+            ["firstdata"] = _ => FIRSTDATAVerb(),
         };
 
         [STAThread]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Prinevik.Tests
@@ -13,15 +14,26 @@ namespace Prinevik.Tests
         {
             public T Result;
             public List<string> Shown;
+            public List<string> Messages = new List<string>();
             public string Printed;
         }
+
+        [DllImport("libc")] private static extern int dup(int fd);
+        [DllImport("libc")] private static extern int dup2(int fd, int to);
+        [DllImport("libc")] private static extern int close(int fd);
 
         /// <param name="atDialog">what happens at the terminal or pad before OK is pressed</param>
         public static Outcome<T> Run<T>(Func<T> action, Action atDialog = null)
         {
+            // The printers write to standard output: the managed ones through Console, the native
+            // ones to descriptor 1, which goes to a file meanwhile.
             var printed = new StringWriter();
             var console = Console.Out;
             Console.SetOut(printed);
+            var nativePath = Path.GetTempFileName();
+            var native = new FileStream(nativePath, FileMode.Truncate, FileAccess.Write, FileShare.ReadWrite);
+            var stdout = dup(1);
+            dup2((int)native.SafeFileHandle.DangerousGetHandle(), 1);
             var outcome = new Outcome<T>();
             try
             {
@@ -34,10 +46,17 @@ namespace Prinevik.Tests
                     }
                     else
                         form.Close();
-                });
+                }, outcome.Messages);
             }
-            finally { Console.SetOut(console); }
-            outcome.Printed = printed.ToString();
+            finally
+            {
+                Console.SetOut(console);
+                dup2(stdout, 1);
+                close(stdout);
+                native.Dispose();
+            }
+            outcome.Printed = printed.ToString() + File.ReadAllText(nativePath);
+            File.Delete(nativePath);
             return outcome;
         }
 

@@ -30,7 +30,7 @@ namespace Prinevik.Tests
         /// Runs the action; each modal form that opens meanwhile is handed to answer, which closes it.
         /// Answers the captions of the forms answered.
         /// </summary>
-        public static List<string> Answering(Action action, Action<Form> answer = null)
+        public static List<string> Answering(Action action, Action<Form> answer = null, List<string> messages = null)
         {
             var answered = new List<string>();
             var before = Application.OpenForms.Cast<Form>().ToList();
@@ -42,6 +42,9 @@ namespace Prinevik.Tests
                 {
                     answered.Add(form.Text);
                     answering.Add(form);
+                    // Mono's message box keeps its text in this field.
+                    var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    if (text != null) messages?.Add((string)text.GetValue(form));
                     // Answered from the message queue, not inside Tick: a message box that the
                     // answer opens is then answered by this timer too.
                     form.BeginInvoke((Action)(() =>
