@@ -9,7 +9,8 @@ namespace Torbebex.Prinevik.Pay
 {
     /// <summary>
     /// KSNET 단말기의 승인 대화상자. Type 에 따라 카드 또는 현금영수증 승인/승인취소 한 건을 단말기를 거쳐
-    /// SetServerInfo 의 서버로 보내고, 결과를 ResponseMsg 와 DialogResult 로 돌려줌.
+    /// SetServerInfo 의 서버로 보내고, 결과를 ResponseMsg 와 DialogResult 로 돌려줌. Another terminal's
+    /// dialog overrides SendRequest and PrintReceipt.
     /// </summary>
     public class FrmRequestApproval : Form
     {
@@ -223,9 +224,12 @@ namespace Torbebex.Prinevik.Pay
             int.TryParse(txtMonthly.Text, out monthly);
             string tranType = (IsCard ? "CARD" : "CASH") + (IsCancel ? "_CANCEL" : "");
             string orgDate = dtpCancelDate.Value.ToString("yyyyMMdd");
-            if (axKSNet_Dongle.RequestApproval(_serverIp, _serverPort, tranType, txtPrice.Value, IsCard ? monthly : 0, txtCancelNo.Text.Trim(), orgDate) != 0)
+            // 카드+현금 요청의 카드 승인은 출력하지 않고 현금영수증에 함께 출력
+            bool print = !(IsCard && !IsCancel && _bRequestBoth);
+            string approvalNo, info;
+            if (SendRequest(tranType, txtPrice.Value, IsCard ? monthly : 0, txtCancelNo.Text.Trim(), orgDate, print, out approvalNo, out info) != 0)
             {
-                MessageBox.Show(axKSNet_Dongle.ResponseMessage, Text + " 실패", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(info, Text + " 실패", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 _res_msg = new PayResponseMsg();
                 DialogResult = DialogResult.Cancel;
                 return;
@@ -236,14 +240,14 @@ namespace Torbebex.Prinevik.Pay
             if (IsCard)
             {
                 receiptHeader = IsCancel ? "             신용카드 취소정보              " : "             신용카드 결제정보              ";
-                sb.AppendLine("카 드 명 : " + axKSNet_Dongle.IssuerName);
+                sb.AppendLine("카 드 명 : " + info);
                 sb.AppendLine("할부개월 : " + (monthly < 2 ? "일시불" : monthly + "개월"));
             }
             else
             {
                 receiptHeader = "            현금영수증(" + CashTypeName + ")" + (IsCancel ? " 취소" : "") + "             ";
             }
-            sb.AppendLine("승인번호 : " + axKSNet_Dongle.ApprovalNo);
+            sb.AppendLine("승인번호 : " + approvalNo);
             sb.AppendLine("결제금액 : " + txtPrice.Text);
             if (IsCancel)
                 sb.AppendLine("원거래일 : " + dtpCancelDate.Value.ToString("yyyy-MM-dd") + "(" + txtCancelNo.Text.Trim() + ")");
@@ -251,27 +255,42 @@ namespace Torbebex.Prinevik.Pay
             sb.AppendLine("============================================");
 
             string confirmMsg = _msg.ReceiptMsgContent + receiptHeader + sb.ToString() + _msg.ReceiptMsgBottom;
-            if (IsCard && !IsCancel && _bRequestBoth)
-            {
-                // 카드+현금: 카드 부분은 현금영수증과 함께 출력
+            if (print)
+                PrintReceipt(confirmMsg);
+            else
                 _msg.ReceiptMsgContent += receiptHeader + sb.ToString();
-            }
-            else if (_ksnet != null)
-            {
-                // Reserved1 은 출력 매수: 비어 있으면 1장
-                int printReceiptCnt = (_msg.Reserved1 != "") ? int.Parse(_msg.Reserved1) : 1;
-                for (int i = 0; i < printReceiptCnt; i++)
-                    _ksnet.PrintReceipt(confirmMsg);
-            }
 
             _res_msg = new PayResponseMsg
             {
                 IsSuccess = true,
-                ApprovalNo = axKSNet_Dongle.ApprovalNo,
+                ApprovalNo = approvalNo,
                 ApprovalInfo = IsCard ? txtMonthly.Text : CashTypeName,
                 ReceiptPaper = confirmMsg,
             };
             DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 단말기를 거쳐 서버로 요청 (CARD, CARD_CANCEL, CASH, CASH_CANCEL): 승인되면 0 과 승인번호, 카드사명을,
+        /// 거절되면 그 사유를 돌려줌. print: 이 승인의 영수증을 출력할지 여부
+        /// </summary>
+        protected virtual int SendRequest(string tranType, decimal amount, int installment, string orgApprovalNo, string orgDate, bool print, out string approvalNo, out string info)
+        {
+            int ret = axKSNet_Dongle.RequestApproval(_serverIp, _serverPort, tranType, amount, installment, orgApprovalNo, orgDate);
+            approvalNo = axKSNet_Dongle.ApprovalNo;
+            info = ret == 0 ? axKSNet_Dongle.IssuerName : axKSNet_Dongle.ResponseMessage;
+            return ret;
+        }
+
+        /// <summary>
+        /// 승인 영수증 출력: Reserved1 은 출력 매수 (비어 있으면 1장)
+        /// </summary>
+        protected virtual void PrintReceipt(string receipt)
+        {
+            if (_ksnet == null) return;
+            int printReceiptCnt = (_msg.Reserved1 != "") ? int.Parse(_msg.Reserved1) : 1;
+            for (int i = 0; i < printReceiptCnt; i++)
+                _ksnet.PrintReceipt(receipt);
         }
     }
 }

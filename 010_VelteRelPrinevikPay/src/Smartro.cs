@@ -128,8 +128,6 @@ namespace VelteRel.Prinevik.Pay {
             PayResponseMsg[] response = new PayResponseMsg[2];
             
             _frmRequestApproval.RequestMsg = msg;
-            // This is never reset on the shared dialog, so it stays set for later requests on this
-            // instance.
             _frmRequestApproval.IsRequestBoth = true;
             _frmRequestApproval.Type = RequestType.Request_CardPay;
             _frmRequestApproval.PeerName = _peerName;
@@ -139,6 +137,7 @@ namespace VelteRel.Prinevik.Pay {
             _frmRequestApproval.Type = RequestType.Request_CashReceipt;
             _frmRequestApproval.PeerName = _peerName;
             _frmRequestApproval.ShowDialog();
+            _frmRequestApproval.IsRequestBoth = false;
             response[1] = _frmRequestApproval.ResponseMsg;
 
             // Both dialogs must leave a response, or this copy throws.

@@ -20,6 +20,7 @@ namespace Prinevik.Example
             ["controls"] = _ => ControlsVerb(),
             ["ksnet"] = _ => KSNETVerb(),
             ["firstdata"] = _ => FIRSTDATAVerb(),
+            ["smartro"] = _ => SmartroVerb(),
         };
 
         [STAThread]
