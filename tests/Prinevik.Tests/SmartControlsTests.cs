@@ -35,6 +35,9 @@ namespace Prinevik.Tests
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
 
+        private static void Raise(Control control, string method, EventArgs e) =>
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+
         private static DataTable Table(string columns, params object[][] rows)
         {
             var table = new DataTable();
@@ -92,6 +95,10 @@ namespace Prinevik.Tests
             Assert.Equal("010-1234-5678", phone.Text);
             phone.Text = "0212345678";
             Assert.Equal("02-1234-5678", phone.Text);
+
+            var letter = new KeyEventArgs(Keys.A);
+            Raise(Field<TextBox>(phone, "txt"), "OnKeyDown", letter);
+            Assert.True(letter.SuppressKeyPress);
 
             var business = Show(new SmartTextBox { TextBoxType = TextBoxType.BusinessNumber });
             business.Text = "1234567890";
@@ -217,6 +224,9 @@ namespace Prinevik.Tests
 
             Click(check, Point.Empty);
             Assert.True(func.Visible);
+            Raise(check, "OnMouseEnter", EventArgs.Empty);
+            Raise(check, "OnMouseLeave", EventArgs.Empty);
+            Assert.Same(Field<Image>(bar, "_imgCheckClose"), check.BackgroundImage);
             Field<ToolStripMenuItem>(bar, "mnuSMS").PerformClick();
             Assert.True(func.Visible);
             Field<ToolStripMenuItem>(bar, "mnuDelete").PerformClick();
