@@ -140,6 +140,7 @@ namespace Torbebex.Prinevik.Pay
             AddRow("원승인번호", lblCancelNo, txtCancelNo, 70);
             txtCancelNo.TextBoxType = TextBoxType.Numeric;
             AddRow("원거래일", lblCancelDate, dtpCancelDate, 100);
+            dtpCancelDate.Format = DateTimePickerFormat.Short;
 
             btnOK.Name = "btnOK";
             btnOK.SetBounds(188, 198, 78, 30);
@@ -158,6 +159,7 @@ namespace Torbebex.Prinevik.Pay
         private void AddRow(string caption, Label label, Control input, int y)
         {
             label.Text = caption;
+            label.BackColor = Color.Transparent;
             label.SetBounds(10, y + 4, 80, 20);
             input.SetBounds(96, y, 150, 24);
             pnlRequest.Controls.Add(label);
