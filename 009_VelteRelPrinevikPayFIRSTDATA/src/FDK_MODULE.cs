@@ -33,14 +33,11 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
         #endregion
 
         private readonly FrmRequestApproval _frmRequestApproval = new FrmRequestApproval();
-        private SerialInfo _settingsPayCat;
-        private CATType _catType = CATType.FIRSTDATA;
         private bool _bConnected;
         private bool _bConnectedSignPad;
 
         public FDK_MODULE()
         {
-            _settingsPayCat.baud_rate = 38400;
             _frmRequestApproval._fdkModule = this;
         }
 
@@ -118,8 +115,6 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
 
         public bool PayCatSettings(SerialInfo settings, CATType type)
         {
-            _settingsPayCat = settings;
-            _catType = type;
             return PayCatSettings();
         }
 
@@ -130,9 +125,11 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
         {
         }
 
+        /// <summary>
+        /// 이 드라이버는 FIRSTDATA 단말기만 다룸
+        /// </summary>
         public void SetPayCatType(CATType type)
         {
-            _catType = type;
         }
 
         /// <summary>
