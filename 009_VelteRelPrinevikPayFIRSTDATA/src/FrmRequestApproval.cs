@@ -659,7 +659,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
                 {
                     pnlCardCancel.Visible = true;
                     txtCancelNo.Text = _msg.Reserved2;
-                    txtMonthly.Text = _msg.Reserved3;   // 할부 개월
+                    txtMonthly.Text = (_msg.Reserved3 != "") ? _msg.Reserved3 : "0";   // 할부 개월
                 }
                 else
                 {

@@ -2,14 +2,12 @@ using System;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace VelteRel.Prinevik.Pay
-{
+namespace VelteRel.Prinevik.Pay {
     /// <summary>
     /// Smartro 단말기 라이브러리 선언. A session is named by its peer name: SMTConnect opens it,
     /// SMTByPass sends raw printer commands (hex text) through it, SMTApproval a card or cash request.
     /// </summary>
-    public static class SMTCommon
-    {
+    public static class SMTCommon {
         private const string SMT = "SMTCommon.dll";
 
         /// <summary>

@@ -66,6 +66,15 @@ namespace Prinevik.Tests
         }
 
         [Fact]
+        public void ACardCancelGivenNoInstalmentIsALumpSum()
+        {
+            var cancel = PayDialogs.Run(() => _fdk.CancelPayForCard(CancelOf(Approve().Result, "")));
+            Assert.True(cancel.Result.IsSuccess);
+            Assert.Equal("0", cancel.Result.ApprovalInfo);
+            Assert.Contains("할부개월 : 일시불", cancel.Printed);
+        }
+
+        [Fact]
         public void ACashReceiptAndItsCancel()
         {
             var cash = new PayRequestMsg { BusinessNo = "1234567890", CashPrice = 9000, CashVATPrice = 900 };

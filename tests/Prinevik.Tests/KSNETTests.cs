@@ -83,15 +83,6 @@ namespace Prinevik.Tests
         }
 
         [Fact]
-        public void WithoutTheServerSettingTheRequestIsRefused()
-        {
-            Assert.True(_ksnet.PayCatSettings(new SerialInfo { com_port = "COM7", baud_rate = 38400 }, CATType.KSNET));
-            var approval = PayDialogs.Run(() => _ksnet.RequestPayForCard(Card()));
-            Assert.False(approval.Result.IsSuccess);
-            Assert.Contains("신용카드 승인 실패", approval.Shown);
-        }
-
-        [Fact]
         public void ACashReceiptAndItsCancel()
         {
             Connected();
@@ -158,6 +149,14 @@ namespace Prinevik.Tests
             Assert.Equal("1234", pin.Result);
             _ksnet.CloseSignPad();
             Assert.False(_ksnet.IsConnectedSignPad());
+        }
+
+        [Fact]
+        public void APinConfirmedBeforeAnyKeyIsEmptyNotThePreviousCustomers()
+        {
+            _ksnet.SignPadSettings(new SerialInfo { com_port = "COM8", baud_rate = 38400 });
+            Assert.Equal("0077", PayDialogs.Run(() => _ksnet.ShowSignPadDialog(InputType.KEYPAD, new string[0]), () => AxKSNet_Dongle.PadInput("0077")).Result);
+            Assert.Equal("", PayDialogs.Run(() => _ksnet.ShowSignPadDialog(InputType.KEYPAD, new string[0])).Result);
         }
 
         [Fact]

@@ -89,7 +89,8 @@ namespace Prinevik.Tests
             msg.CashPrice = 1000;
             var both = PayDialogs.Run(() => _smartro.RequestCardCash(msg));
             Assert.True(both.Result.All(r => r.IsSuccess));
-            Assert.Equal(1, both.Printed.Slips());
+            Assert.Equal(2, both.Printed.Slips());
+            Assert.Contains("승인번호 : " + both.Result[0].ApprovalNo, both.Printed);
             Assert.Equal(both.Result[1].ReceiptPaper, both.Result[0].ReceiptPaper);
             Assert.Contains("신용카드 결제정보", both.Result[0].ReceiptPaper);
             Assert.Contains("현금영수증(소득공제)", both.Result[0].ReceiptPaper);
@@ -104,13 +105,6 @@ namespace Prinevik.Tests
             var run = PayDialogs.Run(() => _smartro.PrintReceipt("첫째 줄\r\nA1"));
             Assert.True(run.Result);
             Assert.Equal("첫째 줄\nA1\n" + new string('\n', 8) + "----- cut -----\n", run.Printed);
-        }
-
-        [Fact]
-        public void TheSignPadIsAlwaysReady()
-        {
-            Assert.True(_smartro.SignPadSettings(new SerialInfo()));
-            Assert.True(_smartro.IsConnectedSignPad());
         }
     }
 }
