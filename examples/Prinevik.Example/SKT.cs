@@ -44,11 +44,11 @@ namespace Prinevik.Example
             cid.Open(account);
             Wait(500);
             Console.WriteLine($"open: {cid.IsOpen}");
-            IMS_Network_Incoming("01099998888", "07012345678", null, 30);
+            IMS_Network_Incoming("01099998888", "07012345678", null, 2);
             IMS_Network_Incoming("01099998888", "07012345678", "예약 확인 부탁드립니다", 0);
-            Wait(500);
+            Wait(2500);
             cid.ClickToCall("010-1111-2222");
-            Wait(500);
+            Wait(1500);
             cid.Close();
             Wait(500);
             Console.WriteLine($"open: {cid.IsOpen}");

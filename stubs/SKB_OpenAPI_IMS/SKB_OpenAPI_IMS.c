@@ -2,7 +2,9 @@
  * Stand-in for SKT's native IMS API (SKB_OpenAPI_IMS.dll), a host that can't be had here.
  * Built by the build with the machine's cc into libSKB_OpenAPI_IMS.so, where Mono finds it for
  * IxbeTro's DllImport. Each call queues the events the service would send after it; IMS_GetEvent
- * hands them out one a call in _EVTMSG's packed layout. IMS_Network_Incoming plays the phone
+ * hands out one a call, the oldest whose time has come, in _EVTMSG's packed layout. A call's end
+ * notice comes when the call's length has passed: the length IMS_Network_Incoming is given for an
+ * incoming call, CLICK_CALL_SECONDS for a click-to-call. IMS_Network_Incoming plays the phone
  * network: an incoming call, or a received SMS. The codes are IxbeTro's SKTService, SKTEvent and
  * SKTErrorCode values.
  */
@@ -10,10 +12,12 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 enum { COMM_SVC = 0, CIDN_SVC = 2, RECVSMS_SVC = 6, ORIGCALLSTARTNOTI_SVC = 12, ORIGCALLENDNOTI_SVC = 13,
        TERMCALLENDNOTI_SVC = 15 };
 enum { CONNECTED = 3, LOGIN = 6, LOGOUT = 7, AUTH_TTS = 14, CREATE_USER = 15, CHG_PASSWD = 16 };
+enum { CLICK_CALL_SECONDS = 1 };
 enum { IMS_ALREADY_EXIST = 0x4202, IMS_INVALID_USERID = 0x4215, IMS_INVALID_PASSWD = 0x4216 };
 
 #pragma pack(push, 1)
@@ -23,7 +27,7 @@ typedef struct {
 } EVTMSG;
 #pragma pack(pop)
 
-typedef struct event { EVTMSG msg; struct event *next; } event;
+typedef struct event { EVTMSG msg; long long due; struct event *next; } event;
 typedef struct user { char id[64], passwd[64], tel[32]; struct user *next; } user;
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -36,9 +40,18 @@ static void copy(char *to, size_t size, const char *from)
     snprintf(to, size, "%s", from ? from : "");
 }
 
-static void queue(int svc, int type, int result, const char *dn1, const char *dn2, const char *info)
+static long long now_ms(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec * 1000LL + t.tv_nsec / 1000000;
+}
+
+/* Queues an event to be handed out seconds from now. */
+static void queue_after(int seconds, int svc, int type, int result, const char *dn1, const char *dn2, const char *info)
 {
     event *e = calloc(1, sizeof *e);
+    e->due = now_ms() + seconds * 1000LL;
     e->msg.nService = svc;
     e->msg.nEvtType = type;
     e->msg.nResult = result;
@@ -49,6 +62,11 @@ static void queue(int svc, int type, int result, const char *dn1, const char *dn
     if (tail) tail->next = e; else head = e;
     tail = e;
     pthread_mutex_unlock(&lock);
+}
+
+static void queue(int svc, int type, int result, const char *dn1, const char *dn2, const char *info)
+{
+    queue_after(0, svc, type, result, dn1, dn2, info);
 }
 
 static user *find(const char *id)
@@ -85,7 +103,7 @@ int IMS_Logout(void)
 int IMS_ClickCall_Start(const char *destDn, int recordF, int eventF, int autoAnswerF)
 {
     queue(ORIGCALLSTARTNOTI_SVC, 0, 0, logged_tel, destDn, "");
-    queue(ORIGCALLENDNOTI_SVC, 0, 0, logged_tel, destDn, "");
+    queue_after(CLICK_CALL_SECONDS, ORIGCALLENDNOTI_SVC, 0, 0, logged_tel, destDn, "");
     return 0;
 }
 
@@ -124,11 +142,16 @@ int IMS_ChgPasswd(const char *id, const char *passwd, const char *telNum, const 
 
 int IMS_GetEvent(EVTMSG *msg)
 {
+    long long now = now_ms();
     pthread_mutex_lock(&lock);
-    event *e = head;
+    event *e = head, *before = NULL;
+    while (e && e->due > now) {
+        before = e;
+        e = e->next;
+    }
     if (e) {
-        head = e->next;
-        if (!head) tail = NULL;
+        if (before) before->next = e->next; else head = e->next;
+        if (tail == e) tail = before;
     }
     pthread_mutex_unlock(&lock);
     if (!e) return 1;
@@ -137,7 +160,7 @@ int IMS_GetEvent(EVTMSG *msg)
     return 0;
 }
 
-/* The network's side: an SMS when sms is given, else an incoming call lasting seconds. */
+/* The network's side: an SMS when sms is given, else an incoming call whose end comes seconds later. */
 int IMS_Network_Incoming(const char *caller, const char *callee, const char *sms, int seconds)
 {
     char length[16];
@@ -147,6 +170,6 @@ int IMS_Network_Incoming(const char *caller, const char *callee, const char *sms
     }
     snprintf(length, sizeof length, "%d", seconds);
     queue(CIDN_SVC, 0, 0, caller, callee, "");
-    queue(TERMCALLENDNOTI_SVC, 0, 0, caller, callee, length);
+    queue_after(seconds, TERMCALLENDNOTI_SVC, 0, 0, caller, callee, length);
     return 0;
 }

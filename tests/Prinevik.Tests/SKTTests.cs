@@ -78,13 +78,17 @@ namespace Prinevik.Tests
             Assert.DoesNotContain(_events.Log, m => m.StartsWith("로그인"));
         }
 
+        /// <summary>The length a call info reports; the control counts whole seconds.</summary>
+        private static int Seconds(string callInfo) => int.Parse(callInfo.Split(' ').Last());
+
         [Fact]
         public void ClickToCallReportsTheCallLength()
         {
             OpenLoggedIn();
             _skt.ClickToCall("010-1111-2222");
             UI.Pump(() => _events.CallInfo.Count == 1, "call info");
-            Assert.Equal("01011112222 1 0", _events.CallInfo[0]);
+            Assert.StartsWith("01011112222 1 ", _events.CallInfo[0]);
+            Assert.InRange(Seconds(_events.CallInfo[0]), 1, 2);
             Assert.Contains("ClickToCall : 07012345678 -> 01011112222", _events.Log);
         }
 
@@ -92,10 +96,11 @@ namespace Prinevik.Tests
         public void AnIncomingCallPopsUpAndReportsItsLength()
         {
             OpenLoggedIn();
-            IMS_Network_Incoming("01099998888", "07012345678", null, 12);
+            IMS_Network_Incoming("01099998888", "07012345678", null, 2);
             UI.Pump(() => _events.CallInfo.Count == 1, "call info");
             Assert.Equal(new[] { "07012345678<-01099998888 True" }, _events.Received);
-            Assert.Equal("01099998888 0 0", _events.CallInfo[0]);
+            Assert.StartsWith("01099998888 0 ", _events.CallInfo[0]);
+            Assert.InRange(Seconds(_events.CallInfo[0]), 1, 3);
         }
 
         [Fact]
