@@ -27,26 +27,33 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             _lblPeriod.SetBounds(6, 4, 232, 20);
             Controls.Add(_lblPeriod);
 
-            DateTime today = DateTime.Today;
-            DateTime month = new DateTime(today.Year, today.Month, 1);
-            AddButton(0, "오늘", today, today);
-            AddButton(1, "어제", today.AddDays(-1), today.AddDays(-1));
-            AddButton(2, "1주일", today.AddDays(-6), today);
-            AddButton(3, "이번달", month, month.AddMonths(1).AddDays(-1));
-            AddButton(4, "지난달", month.AddMonths(-1), month.AddDays(-1));
-            AddButton(5, "1개월", today.AddMonths(-1).AddDays(1), today);
-            AddButton(6, "3개월", today.AddMonths(-3).AddDays(1), today);
-            AddButton(7, "1년", today.AddYears(-1).AddDays(1), today);
+            AddButton(0, "오늘", today => today, today => today);
+            AddButton(1, "어제", today => today.AddDays(-1), today => today.AddDays(-1));
+            AddButton(2, "1주일", today => today.AddDays(-6), today => today);
+            AddButton(3, "이번달", today => FirstDay(today), today => FirstDay(today).AddMonths(1).AddDays(-1));
+            AddButton(4, "지난달", today => FirstDay(today).AddMonths(-1), today => FirstDay(today).AddDays(-1));
+            AddButton(5, "1개월", today => today.AddMonths(-1).AddDays(1), today => today);
+            AddButton(6, "3개월", today => today.AddMonths(-3).AddDays(1), today => today);
+            AddButton(7, "1년", today => today.AddYears(-1).AddDays(1), today => today);
         }
 
-        private void AddButton(int index, string text, DateTime begin, DateTime end)
+        private static DateTime FirstDay(DateTime day)
+        {
+            return new DateTime(day.Year, day.Month, 1);
+        }
+
+        /// <summary>
+        /// 기간은 버튼을 누를 때의 오늘 날짜로 계산
+        /// </summary>
+        private void AddButton(int index, string text, Func<DateTime, DateTime> begin, Func<DateTime, DateTime> end)
         {
             Button button = new Button { Text = text, FlatStyle = FlatStyle.Flat, BackColor = Color.White };
             button.FlatAppearance.BorderColor = Color.FromArgb(229, 230, 231);
             button.SetBounds(6 + (index % 4) * 59, 28 + (index / 4) * 30, 56, 26);
             button.Click += (sender, e) =>
             {
-                PeriodSelectedEvent?.Invoke(begin.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd"));
+                DateTime today = DateTime.Today;
+                PeriodSelectedEvent?.Invoke(begin(today).ToString("yyyy-MM-dd"), end(today).ToString("yyyy-MM-dd"));
             };
             Controls.Add(button);
         }

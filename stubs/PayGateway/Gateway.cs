@@ -52,7 +52,11 @@ namespace PayGateway
         /// <summary>Paymint: the customer pays a waiting bill.</summary>
         public void MarkPaid(string billId)
         {
-            lock (_bills) _bills[billId]["appr_state"] = "F";
+            lock (_bills)
+            {
+                _bills[billId]["appr_state"] = "F";
+                _bills[billId]["appr_num"] = (++_serial).ToString("D8");
+            }
         }
 
         /// <summary>Alltalkpay: the customer pays the oldest unpaid bill of the pos number; answers its approval number.</summary>
@@ -147,7 +151,7 @@ namespace PayGateway
                     {
                         answer["appr_state"] = bill["appr_state"];
                         answer["appr_price"] = bill["price"];
-                        if ((string)bill["appr_state"] != "W") answer["appr_num"] = bill["appr_num"] ?? (bill["appr_num"] = (++_serial).ToString("D8"));
+                        if (bill["appr_num"] != null) answer["appr_num"] = bill["appr_num"];
                     }
                     else if (path == "/if/bill/cancel") { bill["appr_state"] = "C"; answer["appr_cancel_dt"] = DateTime.Now.ToString("yyyyMMddHHmmss"); }
                     else if (path == "/if/bill/destroy") bill["appr_state"] = "D";

@@ -48,20 +48,33 @@ namespace Prinevik.Tests
             return table;
         }
 
+        private static Color Pixel(Control control, int x, int y)
+        {
+            using (var bitmap = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+                return bitmap.GetPixel(x, y);
+            }
+        }
+
         [Fact]
-        public void AllControlsBuildAndPaint()
+        public void TheDrawnControlsPaintTheirOwnLook()
         {
             Show(new SmartMaskedTextBox());
             Show(new SmartPeriodMaskedCtrl());
             Show(new SmartCntListBox());
             Show(new SmartCombo());
-            Show(new SmartCheckBox { Text = "사용", Checked = true });
+            var check = Show(new SmartCheckBox { Text = "사용", Checked = true, Width = 80 });
             Show(new SmartPanel());
             Show(new SmartRoundBox());
             Show(new SmartRoundBoxPanel());
-            Show(new RoundPictureBox());
-            Show(new SmartButton { Text = "확인", ShortCut = "F5", Image = new Bitmap(16, 16), Type = SmartButton.ButtonType.Green });
+            var round = Show(new RoundPictureBox { Size = new Size(60, 40) });
+            var button = Show(new SmartButton { Text = "확인", ShortCut = "F5", Image = new Bitmap(16, 16), Type = SmartButton.ButtonType.Green, Size = new Size(80, 30) });
             _form.Refresh();
+            Assert.Equal(Color.FromArgb(229, 230, 231).ToArgb(), Pixel(check, 4, 10).ToArgb());
+            Assert.False(round.Region.IsVisible(0, 0));
+            Assert.True(round.Region.IsVisible(30, 20));
+            Assert.Equal(Color.FromArgb(0x1a, 0xb3, 0x94).ToArgb(), Pixel(button, 40, 3).ToArgb());
         }
 
         [Fact]
@@ -120,6 +133,21 @@ namespace Prinevik.Tests
             Assert.Equal(1, changed);
             pick.Invoke(inner, new object[] { new DateRangeEventArgs(day, day) });
             Assert.Equal(1, changed);
+        }
+
+        [Fact]
+        public void TheDateBoxDropDownShowsTheWholeCalendar()
+        {
+            var date = Show(new SmartTextBox { TextBoxType = TextBoxType.DateType, Text = "2026-12-25" });
+            var icon = Field<Rectangle>(date, "_rcRemove");
+            Click(date, new Point(icon.X + 4, icon.Y + 4));
+            Application.DoEvents();
+            var dropdown = Field<ToolStripDropDown>(date, "_monthDropdown");
+            var calendar = (MonthCalendar)Field<Control>(date, "_monthCalendar").Controls[0];
+            Assert.True(dropdown.Visible);
+            Assert.True(dropdown.Width >= calendar.Width && dropdown.Height >= calendar.Height, calendar.Size + " in " + dropdown.Size);
+            Assert.Equal(new DateTime(2026, 12, 25), calendar.SelectionStart);
+            dropdown.Close();
         }
 
         /// <summary>The user clicks the search button, then types the text.</summary>

@@ -31,7 +31,7 @@ namespace Torbebex.Prinevik.Common.WinForms
 
     /// <summary>
     /// 날짜 상자의 달력: Windows Forms 의 MonthCalendar 를 담고, 고른 날을 DaySelected 로 알림.
-    /// 스타일 항목(Header, Month, Weekdays)은 값을 보관하며 글꼴과 색상을 달력에 적용
+    /// 스타일 항목(Header, Month, Weekdays)과 테두리(BorderColor, BorderStyle)는 값을 보관만 하고 달력에 적용하지 않음
     /// </summary>
     public class MonthCalendar : UserControl
     {
@@ -80,14 +80,18 @@ namespace Torbebex.Prinevik.Common.WinForms
 
         public MonthCalendar()
         {
+            // 드롭다운(메뉴)의 글꼴로 처음부터 그림: 드롭다운에 담길 때 그 글꼴로 바뀌면 달력이 상자보다 커져서 잘림
+            Font = SystemFonts.MenuFont;
             _calendar.MaxSelectionCount = 1;
             _calendar.ShowToday = false;
-            _calendar.Dock = DockStyle.Fill;
             _calendar.DateSelected += (sender, e) =>
             {
                 DaySelected?.Invoke(this, new DaySelectedEventArgs(new[] { e.Start.ToString("yyyy-MM-dd") }));
             };
             Controls.Add(_calendar);
+            // 상자는 담은 달력보다 작아지지 않음
+            MinimumSize = _calendar.Size;
+            _calendar.Dock = DockStyle.Fill;
         }
 
         public HeaderStyle Header { get; } = new HeaderStyle();
@@ -111,13 +115,6 @@ namespace Torbebex.Prinevik.Common.WinForms
         public void SelectDate(DateTime date)
         {
             _calendar.SetDate(date);
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            if (BorderStyle != ButtonBorderStyle.None)
-                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, BorderColor, BorderStyle);
-            base.OnPaint(e);
         }
     }
 }
