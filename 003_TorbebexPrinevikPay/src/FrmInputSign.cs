@@ -153,6 +153,7 @@ namespace Torbebex.Prinevik.Pay
             _inputType = inputType;
             _msgs = msgs;
             _signData = string.Empty;
+            txtPinCode.Text = string.Empty;
 
             // Missing entries become empty strings; for example, a two-element array sends msg1,
             // msg2, "", "". A null array throws here.

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using AxKSNET_DONGLELib;
 using Torbebex.Prinevik.Pay;
 using Xunit;
@@ -156,7 +157,10 @@ namespace Prinevik.Tests
         {
             _ksnet.SignPadSettings(new SerialInfo { com_port = "COM8", baud_rate = 38400 });
             Assert.Equal("0077", PayDialogs.Run(() => _ksnet.ShowSignPadDialog(InputType.KEYPAD, new string[0]), () => AxKSNet_Dongle.PadInput("0077")).Result);
-            Assert.Equal("", PayDialogs.Run(() => _ksnet.ShowSignPadDialog(InputType.KEYPAD, new string[0])).Result);
+            string shownPin = null;
+            Assert.Equal("", PayDialogs.Run(() => _ksnet.ShowSignPadDialog(InputType.KEYPAD, new string[0]),
+                () => shownPin = Application.OpenForms.OfType<FrmInputSign>().Single().Controls.Find("txtPinCode", true)[0].Text).Result);
+            Assert.Equal("", shownPin);
         }
 
         [Fact]
