@@ -171,7 +171,7 @@ namespace Torbebex.Prinevik.Pay
             }
             else
             {
-                short nMaxINLen = 1;
+                short nMaxINLen = 13;
                 short nMinSignPixel = 15;
                 short PINMode = 1;
                 if (axKSNet_Dongle.PinComReqA3(msg1, msg2, msg3, msg4, nMaxINLen, nMinSignPixel, PINMode) < 0)

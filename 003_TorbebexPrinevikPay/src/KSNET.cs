@@ -159,6 +159,7 @@ namespace Torbebex.Prinevik.Pay
             if (_axKSNetDONGLE == null)
             {
                 System.Windows.Forms.MessageBox.Show("결제 단말기가 연결되지 않았습니다.  \r\n연결상태를 확인하시길 바랍니다.  ", "결제오류", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                _bConnected = false;
                 return false;
             }
 
@@ -177,6 +178,7 @@ namespace Torbebex.Prinevik.Pay
             if (_axKSNetDONGLE == null)
             {
                 System.Windows.Forms.MessageBox.Show("결제 단말기가 연결되지 않았습니다.  \r\n연결상태를 확인하시길 바랍니다.  ", "결제오류", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                _bConnected = false;
                 return false;
             }
 

@@ -36,6 +36,7 @@ namespace AxKSNET_DONGLELib
         private static AxKSNet_Dongle _padOwner;
         private static string _signature;
         private static bool _pinMode;
+        private static int _pinMaxLength;
 
         /// <summary>Whether a sign pad answers requests.</summary>
         public static bool SignPadAttached = true;
@@ -55,12 +56,12 @@ namespace AxKSNET_DONGLELib
             lock (_attachedPorts) _attachedPorts.Add(comPort);
         }
 
-        /// <summary>The customer signs, or keys a PIN, on the pad that was last asked.</summary>
+        /// <summary>The customer signs, or keys a PIN, on the pad that was last asked; the pad takes no more keys than it was asked for.</summary>
         public static void PadInput(string data)
         {
             if (_padOwner == null) return;
             if (_pinMode)
-                _padOwner.OnRecvPinData?.Invoke(_padOwner, new _DKSNet_DongleEvents_OnRecvPinDataEvent(data));
+                _padOwner.OnRecvPinData?.Invoke(_padOwner, new _DKSNet_DongleEvents_OnRecvPinDataEvent(data.Substring(0, Math.Min(data.Length, _pinMaxLength))));
             else
                 _signature = data;
         }
@@ -162,6 +163,7 @@ namespace AxKSNET_DONGLELib
             if (!SignPadAttached) return -1;
             _padOwner = this;
             _pinMode = true;
+            _pinMaxLength = maxLength;
             return 0;
         }
         #endregion

@@ -47,6 +47,11 @@ namespace Prinevik.Tests
             Assert.False(run.Result);
             Assert.Equal(new[] { "결제오류" }, run.Shown);
             Assert.False(_ksnet.IsConnected());
+
+            Connected();
+            PayDialogs.Run(() => _ksnet.PayCatSettings(new SerialInfo { com_port = "COM99", baud_rate = 38400 }, CATType.KSNET));
+            Assert.False(_ksnet.IsConnected());
+            _ksnet.Close();
         }
 
         [Fact]

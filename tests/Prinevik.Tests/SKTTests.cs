@@ -154,6 +154,8 @@ namespace Prinevik.Tests
             _skt.Open(parameters);
             Assert.Contains("CID 모듈을 초기화 할 수 없습니다. (phoneNumber, authKey)", _events.Log);
             Assert.False(_skt.IsOpen);
+            _skt.EtcFunction("인증번호요청", null);
+            Assert.Equal(2, _events.Log.Count(m => m == "CID 모듈을 초기화 할 수 없습니다. (phoneNumber, authKey)"));
 
             OpenLoggedIn();
             _skt.Open(Parameters());

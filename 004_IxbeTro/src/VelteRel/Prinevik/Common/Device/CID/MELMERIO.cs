@@ -121,9 +121,10 @@ namespace VelteRel.Prinevik.Common.Device.CID
 
 		private void Initialize( Dictionary<string , string> parameters , bool login = true )
 		{
-			// Both keys are required; without either, the control stays uninitialized and only a
-			// log message is raised.
-			if ( !parameters.ContainsKey( "phoneNumber" ) ||
+			// Both keys are required; without either, or without parameters at all, the control stays
+			// uninitialized and only a log message is raised.
+			if ( parameters == null ||
+				!parameters.ContainsKey( "phoneNumber" ) ||
 				!parameters.ContainsKey( "authKey" ))
 			{
 				if ( _skt.cidLogMessageEvent != null )
