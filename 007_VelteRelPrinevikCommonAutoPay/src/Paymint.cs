@@ -73,8 +73,8 @@ namespace VelteRel.Prinevik.Common.AutoPay
         public static bool TestAPI = false;
 
         /// <summary>
-        /// Returns the deserialized reply, or null when the status is not OK or any step throws;
-        /// the exception is only traced, so callers must handle null themselves.
+        /// Returns the deserialized reply, or null when the status is not OK; an exception is traced
+        /// and thrown on to the caller.
         /// </summary>
         private static object RequestURL(API action, JObject data)
         {
@@ -123,6 +123,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.TraceError(ex.Message);
+                throw;
             }
 
             return jsonResult;
@@ -177,8 +178,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
 
             object result = RequestURL(API.Send, param);
 
-            // Throws NullReferenceException when RequestURL returned null, for example on a
-            // network error.
+            // Throws NullReferenceException when RequestURL returned null, on a status other than OK.
             return JsonConvert.DeserializeObject<SendResult>(result.ToString());
         }
 
@@ -223,8 +223,8 @@ namespace VelteRel.Prinevik.Common.AutoPay
             // also includes the phone number.
             param.Add("hash", Common.SHA256Hash(string.Format("{0},{1}", bill.bill_id, bill.price)));
 
-            // Reads the bill first, which costs an extra round trip; if that read fails, readObj
-            // is null or the deserialize throws before any cancel request is sent.
+            // Reads the bill first, which costs an extra round trip; if that read fails, it
+            // throws before any cancel request is sent.
             var readObj = RequestRead(apikey, member, merchant, bill.bill_id);
 
             //상태에 따라서 취소와 파기를 구별하여 보낸다.

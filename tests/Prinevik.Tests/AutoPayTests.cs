@@ -79,11 +79,12 @@ namespace Prinevik.Tests
         }
 
         [Fact]
-        public void WhenTheServiceFailsRemainCountIsZeroAndAlltalkpayAnswersNull()
+        public void WhenTheServiceFailsPaymintThrowsItsCauseRemainCountIsZeroAndAlltalkpayAnswersNull()
         {
             _gateway.Dispose();
             try
             {
+                Assert.Throws<System.Net.WebException>(() => Send(NewBill()));
                 Assert.Equal(0, Paymint.RequestRemainCount("key"));
                 Assert.Null(Alltalkpay.RequestSend("key", new Alltalkpay.BillData()));
                 Assert.Null(Alltalkpay.RequestCancel("key", new Alltalkpay.CancelData()));
