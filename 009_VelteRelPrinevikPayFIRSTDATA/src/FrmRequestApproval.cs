@@ -1136,6 +1136,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
             catch (Exception ex)
             {
                 Trace.TraceError(ex.Message);
+                FDK_MODULE.FDK_Destroy(fdkWork); // FDK Work 제거
 
                 msgText = "------ [카드승인 실패!!] ------\r\n" + ex.Message;
                 // The card paths show the exception text here, and the failure box below then
@@ -1338,6 +1339,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
             catch (Exception ex)
             {
                 Trace.TraceError(ex.Message);
+                FDK_MODULE.FDK_Destroy(fdkWork); // FDK Work 제거
 
                 msgText = "------ [카드 승인취소 실패!!] ------\r\n" + ex.Message;
                 MessageBox.Show(msgText, "카드 승인취소 실패", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1525,6 +1527,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
             catch (Exception ex)
             {
                 Trace.TraceError(ex.Message);
+                FDK_MODULE.FDK_Destroy(fdkWork); // FDK Work 제거
 
                 // Unlike the card paths, an exception here shows no box of its own. The text goes
                 // into txtRetMsg and is shown once by the failure box below.
@@ -1711,6 +1714,7 @@ namespace VelteRel.Prinevik.Pay.FIRSTDATA
             catch (Exception ex)
             {
                 Trace.TraceError(ex.Message);
+                FDK_MODULE.FDK_Destroy(fdkWork); // FDK Work 제거
 
                 txtRetMsg.Text = "------ [현금영수증 승인취소 실패!!] ------\r\n" + ex.Message;
                 success = false;
