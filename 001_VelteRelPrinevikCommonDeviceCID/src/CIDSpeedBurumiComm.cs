@@ -90,11 +90,11 @@ namespace VelteRel.Prinevik.Common.Device.CID
         {
             Trace.TraceInformation("CID Open");
 
-            // The port name is set before the open check. Calling Open again while the port is
-            // already open does not reopen the port.
-            _serialPort.PortName = portName;
+            // Calling Open again while the port is already open keeps the open port, whatever
+            // name it is given.
             if (!_serialPort.IsOpen)
             {
+                _serialPort.PortName = portName;
                 _serialPort.Open();
             }
         }
