@@ -20,7 +20,7 @@ namespace VelteRel.Prinevik.Pay {
         public static extern int SMTDisconnect(string peerName);
 
         /// <summary>
-        /// 단말기로 명령 전달 (hexData: 바이트마다 16진수 두 글자)
+        /// 단말기로 명령 전달 (hexData: 바이트마다 16진수 두 글자). 실패하면 0 보다 작음
         /// </summary>
         [DllImport(SMT)]
         public static extern int SMTByPass(string peerName, int type, string hexData, int length, int option, StringBuilder response);

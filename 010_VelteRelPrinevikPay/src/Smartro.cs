@@ -118,10 +118,10 @@ namespace VelteRel.Prinevik.Pay {
             header = header + "0A0A0A0A0A0A0A0A";
             header = header + "1D56010D";
             // The length passed is the hex text's character count, twice the byte count.
-            SMTCommon.SMTByPass(_peerName, 0x00, header, header.Length, 0x01, sb);
+            int ret = SMTCommon.SMTByPass(_peerName, 0x00, header, header.Length, 0x01, sb);
 
-            // Returns true whatever the terminal does.
-            return true;
+            // False when the terminal did not take the commands, e.g. when it is not connected.
+            return ret >= 0;
         }
 
         public PayResponseMsg[] RequestCardCash(PayRequestMsg msg) {
