@@ -316,14 +316,14 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             // The hit area is grown 3 px on each side (12 x 12 becomes 18 x 18). With the 10 px
             // gap, the two areas still don't overlap.
             Rectangle rcAdd = Rectangle.Inflate(_rcAddButton, 3, 3);
-            if (rcAdd.Contains(e.Location))
+            if (_additional && rcAdd.Contains(e.Location))
             {
                 btnAdd_Click(null, null);
                 return;
             }
 
             Rectangle rcSearch = Rectangle.Inflate(_rcSearchButton, 3, 3);
-            if (rcSearch.Contains(e.Location))
+            if (_alllowSearch && rcSearch.Contains(e.Location))
             {
                 btnSearch_Click(null, null);
                 return;

@@ -899,8 +899,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         /// <param name="userFields">사용자 필드.(중심이 될 그리드뷰의 필드명을 입력합니다.)</param>
         public void SetDataGridView(string formName, string gridName, System.Collections.Generic.List<ColumnInfo> lstCols, IUserField[] userFields)
         {
-            // This overload leaves _gridView untouched, so UpdateData applies column settings only
-            // if a grid was set by another overload.
+            // This overload leaves _gridView untouched, so UpdateData applies column settings, and
+            // counts rows, only if a grid was set by another overload.
             _appinter = new GridViewColumnAppointer(formName, gridName, lstCols, userFields);
         }
         #endregion
@@ -914,7 +914,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 // N0 adds group separators by the current culture; 1568 rows show as " 1,568 ".
                 // Tag 0 clears the more marker.
-                lblCount.Text = string.Format(" {0:N0} ", this._gridView.Rows.Count);
+                lblCount.Text = string.Format(" {0:N0} ", (this._gridView != null) ? this._gridView.Rows.Count : 0);
                 lblCount.Tag = 0;
             }
 
@@ -937,7 +937,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 // A total above the loaded row count adds the ▼ marker and Tag 1. For example,
                 // count 1568 with 500 rows shows " 1,568 ▼" and enables LoadMore.
-                if (count > this._gridView.Rows.Count)
+                if (this._gridView != null && count > this._gridView.Rows.Count)
                 {
                     lblCount.Text = string.Format(" {0:N0} ▼" , count);
                     lblCount.Tag = 1;

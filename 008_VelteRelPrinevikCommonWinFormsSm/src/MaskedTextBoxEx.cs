@@ -25,10 +25,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             get
             {
-                // The check reads only _dateType, which starts at 年월일, so a partly filled mask
-                // reads as empty whatever TextBoxType is set.
-                if (_dateType == DateType.년 || _dateType == DateType.년월 || _dateType == DateType.년월일 ||
-                    _dateType == DateType.년월일시분 || _dateType == DateType.시분)
+                // Only a date box reads a partly filled mask as empty; a phone number whose middle
+                // group has three digits is kept.
+                if (_type == TextBoxType.DateType && (_dateType == DateType.년 || _dateType == DateType.년월 || _dateType == DateType.년월일 ||
+                    _dateType == DateType.년월일시분 || _dateType == DateType.시분))
                 {
                     if (!base.MaskFull)
                         return String.Empty;
@@ -158,8 +158,16 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
                 if (_dateType == DateType.년)
                 {
-                    Text = DateTime.Now.ToString("yyyy");
-                    
+                    // A four-digit year never parses as a DateTime alone, so it is kept unless no
+                    // date can have it (0000).
+                    try
+                    {
+                        DateTime dt = new DateTime(Convert.ToInt32(Text), 1, 1);
+                    }
+                    catch
+                    {
+                        Text = DateTime.Now.ToString("yyyy");
+                    }
                 }
                 else
                 if (_dateType == DateType.년월)

@@ -215,9 +215,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         private void Search(string searchText, bool autoSelection)
         {
             searchText = searchText.Trim();
-            // This skips a repeat search only when the last non-empty search equals the current
-            // box text. Empty searches and Enter with auto-selection always run again.
-            if (!string.IsNullOrEmpty(this._lastSearchText) && (this._lastSearchText == this.txtSearch.Text) && !autoSelection)
+            // This skips a repeat search only when the last non-empty search equals this one.
+            // Empty searches and Enter with auto-selection always run again.
+            if (!string.IsNullOrEmpty(this._lastSearchText) && (this._lastSearchText == searchText) && !autoSelection)
             {
                 return;
             }

@@ -308,7 +308,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
 		void SearchTextBox_Resize(object sender, EventArgs e) {
             txt.Location = new System.Drawing.Point(3, TextBoxTop);
-            txt.Size = new System.Drawing.Size(this.Width - TextBoxLeft - TextBoxRight, this.Height - TextBoxTop - TextBoxBottom);
+            txt.Size = new System.Drawing.Size(this.Width - RemoveWidth - TextBoxLeft, this.Height - TextBoxTop - TextBoxBottom);
             _rcRemove.X = this.Width - _rcRemove.Width * 2;
         }
          

@@ -17,7 +17,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             FlatAppearance.BorderSize = 0;
             AutoSize = false;
-            Height = 16;
+            Height = 22;
         }
 
         /// <summary>

@@ -343,11 +343,12 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 if (this.txt.TextBoxType == TextBoxType.DateType)
                 {
-                    // Only 10-character text is parsed to preselect a day, so a 16-character
+                    // Only 10-character text that reads as a date preselects a day, so a 16-character
                     // "yyyy-MM-dd HH:mm" value opens the calendar with no selection.
-                    if (txt.Text.Length == 10)
+                    System.DateTime date;
+                    if (txt.Text.Length == 10 && System.DateTime.TryParse(txt.Text, out date))
                     {
-                        _monthCalendar.SelectDate(System.DateTime.Parse(txt.Text));
+                        _monthCalendar.SelectDate(date);
                     }
 
                     // The drop-down opens just below the control, converted through the parent's

@@ -72,6 +72,7 @@ namespace Prinevik.Tests
             var button = Show(new SmartButton { Text = "확인", ShortCut = "F5", Image = new Bitmap(16, 16), Type = SmartButton.ButtonType.Green, Size = new Size(80, 30) });
             _form.Refresh();
             Assert.Equal(Color.FromArgb(229, 230, 231).ToArgb(), Pixel(check, 4, 10).ToArgb());
+            Assert.Equal(Color.FromArgb(229, 230, 231).ToArgb(), Pixel(check, 10, 18).ToArgb());
             Assert.False(round.Region.IsVisible(0, 0));
             Assert.True(round.Region.IsVisible(30, 20));
             Assert.Equal(Color.FromArgb(0x1a, 0xb3, 0x94).ToArgb(), Pixel(button, 40, 3).ToArgb());
@@ -172,6 +173,13 @@ namespace Prinevik.Tests
             Assert.Equal(2, combo.DataSource.DefaultView.Count);
             var list = Field<ListBox>(combo, "_lstBox");
             Assert.Equal(new object[] { "사과", "사과즙" }, list.Items.Cast<object>());
+            Child<SmartButton>(combo, "btnSearch").PerformClickForTest();
+            Assert.Equal(3, list.Items.Count);
+            Type(combo, "사과");
+
+            combo.Width += 20;
+            var box = Child<Control>(combo, "txtSearch");
+            Assert.True(Field<TextBox>(box, "txt").Right <= Field<Rectangle>(box, "_rcRemove").X);
 
             list.SelectedIndex = 1;
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
@@ -237,6 +245,11 @@ namespace Prinevik.Tests
             Assert.Equal(" 1,568 ▼", count.Text);
             Click(count, Point.Empty);
             Assert.Equal("LoadMore", string.Join(",", events));
+
+            var named = Show(new DataGridViewBar { ShowCount = true });
+            named.SetDataGridView("FrmCount", "grdCount", new List<ColumnInfo>(), null);
+            named.UpdateData();
+            Assert.Equal(" 0 ", Child<Label>(named, "lblCount").Text);
         }
 
         [Fact]
@@ -375,6 +388,9 @@ namespace Prinevik.Tests
             Click(panel.Items[2], new Point(panel.Items[2].Width - 16, 12));
             Click(Child<Panel>(panel, "pnlTop"), new Point(panel.Width - 21, 15));
             Assert.Equal(new[] { "Check 이영희", "Uncheck 이영희", "Close 김철수", "Edit 김민수", "Delete 김민수", "Add " }, actions);
+            panel.Additional = false;
+            Click(Child<Panel>(panel, "pnlTop"), new Point(panel.Width - 21, 15));
+            Assert.Equal(6, actions.Count);
         }
 
         [Fact]
@@ -481,12 +497,17 @@ namespace Prinevik.Tests
             var phone = Show(new SmartMaskedTextBox { TextBoxType = TextBoxType.Phone });
             phone.Text = "01012345678";
             Assert.Equal("010-1234-5678", phone.Text);
+            phone.Text = "010 1234567";
+            Assert.Equal("010- 123-4567", phone.Text);
 
             var date = Show(new SmartMaskedTextBox { TextBoxType = TextBoxType.DateType });
             date.Text = "20261225";
             Assert.Equal("2026-12-25", date.Text);
             date.Text = "2026";
             Assert.Equal("", date.Text);
+            date.Text = "20261345";
+            Click(date, new Point(Field<Rectangle>(date, "_rcRemove").X + 4, Field<Rectangle>(date, "_rcRemove").Y + 4));
+            Field<ToolStripDropDown>(date, "_monthDropdown").Close();
         }
     }
 
