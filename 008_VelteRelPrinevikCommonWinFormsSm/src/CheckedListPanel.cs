@@ -423,8 +423,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             string searchText = (sender as SmartTextBox).Text;
 
-            // The filtered length changes, so the view restarts at the top.
+            // The filtered length changes, so the view and the scrollbar restart at the top.
             _displayItemIndex = 0;
+            vScrollBar.Value = 0;
             _items.ForEach(t =>
             {
                 // Contains is case-sensitive, and an empty search matches every item. Hide holds
@@ -637,6 +638,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         #region Private method
         void InitControls()
         {
+            foreach (CheckedListPanelItem oldItem in _items)
+                oldItem.Dispose();
             _items.Clear();
             pnlBody.Controls.Clear();
 
@@ -703,6 +706,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
         void SetControlMouseEvent(Control ctrl)
         {
+            // Detached first, so a control subscribed by an earlier call holds one handler.
+            ctrl.MouseEnter -= new EventHandler(control_MouseEnter);
+            ctrl.MouseLeave -= new EventHandler(control_MouseLeave);
             ctrl.MouseEnter += new EventHandler(control_MouseEnter);
             ctrl.MouseLeave += new EventHandler(control_MouseLeave);
 
@@ -716,6 +722,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 }
                 else
                 {
+                    childCtrl.MouseEnter -= new EventHandler(control_MouseEnter);
+                    childCtrl.MouseLeave -= new EventHandler(control_MouseLeave);
                     childCtrl.MouseEnter += new EventHandler(control_MouseEnter);
                     childCtrl.MouseLeave += new EventHandler(control_MouseLeave);
                 }

@@ -58,6 +58,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 else if (_type == TextBoxType.DateType)
                 {
                     this.ValidatingType = typeof(System.DateTime);
+                    this.TypeValidationCompleted -= new TypeValidationEventHandler(ValidateDateType);
                     this.TypeValidationCompleted += new TypeValidationEventHandler(ValidateDateType);
 
                     // The mask is taken from the current _dateType, so set DateType before
@@ -172,7 +173,19 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 else
                 if (_dateType == DateType.년월)
                 {
-                    Text = DateTime.Now.ToString("yyyy-12");
+                    // Positions follow "0000-00": a month past 12 becomes 12 of the typed year.
+                    int _year = Convert.ToInt32(Text.Substring(0, 4));
+                    int _month = Convert.ToInt32(Text.Substring(5, 2));
+                    if (_month > 12) _month = 12;
+                    try
+                    {
+                        DateTime dt = new DateTime(_year, _month, 1);
+                        Text = string.Format("{0:D4}-{1:D2}", _year, _month);
+                    }
+                    catch
+                    {
+                        Text = DateTime.Now.ToString("yyyy-12");
+                    }
                 }
                 else
                 if (_dateType == DateType.년월일)

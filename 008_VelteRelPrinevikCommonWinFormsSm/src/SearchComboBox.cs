@@ -54,6 +54,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 this.components.Dispose();
             }
+            // The dropdown disposes the list box it hosts.
+            if (disposing && (this._dropdown != null))
+            {
+                this._dropdown.Dispose();
+            }
             base.Dispose(disposing);
         }
 

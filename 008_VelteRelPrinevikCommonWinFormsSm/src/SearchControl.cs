@@ -157,6 +157,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 this._sectionInfo.Clear();
             }
+            txtValue.BackgroundText = string.Empty;
 
             _checkedListDropDown = new CheckedListDropDown();
             _checkedListDropDown.OnCheckedChanged += new CheckedListDropDown.OnCheckedChangedDelegate(OnCheckedChangedItem);

@@ -213,7 +213,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             
             // The hit area is grown by 3 on each side, so a 9 x 9 image takes clicks over 15 x 15.
             // ValueChanged is raised with null event args.
-            if (Rectangle.Inflate(_rcRemove, 3, 3).Contains(e.Location)) {
+            if (_showRemoveBox && Rectangle.Inflate(_rcRemove, 3, 3).Contains(e.Location)) {
                 Value = null;
                 txt.ReadOnly = false;
                 fireEvent = true;

@@ -211,7 +211,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 // remaining region is kept but never painted.
                 System.Drawing.Region remainingRegion = new System.Drawing.Region(e.ClipRectangle);
 
-                e.Graphics.FillRegion(new System.Drawing.SolidBrush(this.BackColor), remainingRegion);
+                using (System.Drawing.SolidBrush backBrush = new System.Drawing.SolidBrush(this.BackColor))
+                    e.Graphics.FillRegion(backBrush, remainingRegion);
 
                 if (this.Items.Count > 0)
                 {
@@ -243,6 +244,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                         }
                     }
                 }
+                remainingRegion.Dispose();
             }
 
             // The outer border is drawn after the rows so they cannot cover it.
@@ -319,9 +321,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 e.DrawBackground();
 
-                // This brush is never disposed, and DrawRow does not use the brush it is given.
-                DrawRow(e.Graphics, Font, new System.Drawing.SolidBrush(e.ForeColor),
-                    e.Bounds, item, false);
+                // DrawRow does not use the brush it is given.
+                using (System.Drawing.SolidBrush foreBrush = new System.Drawing.SolidBrush(e.ForeColor))
+                    DrawRow(e.Graphics, Font, foreBrush,
+                        e.Bounds, item, false);
             }
         }
 
@@ -422,6 +425,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _fontCnt.Dispose();
             }
             base.Dispose(disposing);
         }

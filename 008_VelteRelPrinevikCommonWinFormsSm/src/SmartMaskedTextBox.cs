@@ -130,7 +130,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                         _monthCalendar.DaySelected += new Torbebex.Prinevik.Common.WinForms.DaySelectedEventHandler(monthCalendar_DaySelected);
                     }
 
-                    // A new host is added each time the type is set to date mode.
+                    // Items are cleared before a new host is added, so repeated assignments keep a
+                    // single item.
+                    _monthDropdown.Items.Clear();
                     ToolStripControlHost oHost = new ToolStripControlHost(_monthCalendar);
                     oHost.Padding = Padding.Empty;
                     oHost.Margin = Padding.Empty;
@@ -284,6 +286,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             this.txt.Visible = true;
             this.txt.Focus();
+            this.txt.SelectAll();
         }
 
         /// <summary>
@@ -405,6 +408,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 components.Dispose();
             }
+            // The drop-down disposes the calendar it hosts.
+            if (disposing && (_monthDropdown != null))
+            {
+                _monthDropdown.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -475,8 +483,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         }
 
         /// <summary>
-        /// Leaving an empty box hides it again so the hint returns, and the width goes back to the
-        /// full inset size.
+        /// Leaving an empty box hides it again so the hint returns, and outside date mode, where the
+        /// calendar icon stays, the width goes back to the full inset size.
         /// </summary>
         private void txt_LostFocus(object sender, EventArgs e)
         {
@@ -484,7 +492,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 this.txt.Visible = false;
             }
-            this.txt.Size = new System.Drawing.Size(this.Width - 3 - 3, this.Height - 5 - 3);
+            this.txt.Size = new System.Drawing.Size(this.Width - ((this.txt.TextBoxType == TextBoxType.DateType) ? RemoveWidth : 3) - 3, this.Height - 5 - 3);
             this.Invalidate();
 
             // Tag holds the text captured in txt_GotFocus, so ValueChanged fires on leave only

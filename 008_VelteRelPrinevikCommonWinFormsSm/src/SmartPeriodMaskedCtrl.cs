@@ -125,6 +125,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 components.Dispose();
             }
+            // The dropdown disposes the period panel it hosts.
+            if (disposing && (_monthDropdown != null))
+            {
+                _monthDropdown.Dispose();
+            }
             base.Dispose(disposing);
         }
         #endregion

@@ -45,10 +45,13 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         }
 
         /// <summary>
-        /// Does not detach the visibility handler, so a removed item still triggers redraws.
+        /// Detaches the visibility handler, so a removed item no longer triggers redraws.
         /// </summary>
         public void Remove(int index)
         {
+            ((SmartRadioButtonItem)List[index]).ItemVisibleChanged -=
+                       new SmartRadioButtonItem.ItemVisibleChangedDelegate(
+                                ItemVisibleChanged);
             List.RemoveAt(index);
             Refresh();
         }

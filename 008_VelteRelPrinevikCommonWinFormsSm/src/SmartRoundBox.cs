@@ -31,36 +31,36 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		[System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		[Category("모양")]
 		[Browsable(true)]
-		[DefaultValue("0")]
+		[DefaultValue(0)]
 		public int VertLinePos
 		{
 			get { return _vertLinePos; }
-			set { _vertLinePos = value; }
+			set { _vertLinePos = value; Invalidate(); }
 		}
 		/// <summary>
 		/// 가로 분할선 Position을 얻거나 설정합니다.
 		/// </summary>
 		[Browsable(true)]
 		[Category("모양")]
-		[DefaultValue("0")]
+		[DefaultValue(0)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public int HorzLinePos
 		{
 			get { return _horzLinePos; }
-			set { _horzLinePos = value; }
+			set { _horzLinePos = value; Invalidate(); }
 		}
 
 		/// <summary>
 		/// SmartRoundBox의 배경 색상을 얻거나 설정합니다.
 		/// </summary>
 		[Category("모양")]
-		[DefaultValue("White")]
+		[DefaultValue(typeof(Color), "White")]
 		[Browsable(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public Color BackgroundColor
 		{
 			get { return _backColor; }
-			set { _backColor = value; }
+			set { _backColor = value; Invalidate(); }
 		}
 
 		public SmartRoundBox()
@@ -163,7 +163,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                     _gpBounds.AddArc(nImgLeft, nImgTop + nImgHeight - (nRadius * 2), nRadius * 2, nRadius * 2, 90, 90);
 
                     _gpBounds.AddLine(nImgLeft, nImgTop + nImgHeight - (nRadius * 2), nImgLeft, nImgTop + nRadius);
-                    _gpBounds.AddArc(nImgLeft, nImgTop, 12, 12, 180, 90);
+                    _gpBounds.AddArc(nImgLeft, nImgTop, nRadius * 2, nRadius * 2, 180, 90);
 
                     _gpBounds.CloseFigure();
                 }
@@ -196,6 +196,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(_gpBounds != null)
+				{
+					_gpBounds.Dispose();
 				}
 			}
 

@@ -79,7 +79,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		/// </summary>
 		private void SetPosition()
 		{
-			Point ptBegin = new Point(_xPadding, _yPadding);
+			// Locations are in client coordinates, so the scroll offset is added.
+			Point ptBegin = new Point(_xPadding + this.AutoScrollPosition.X, _yPadding + this.AutoScrollPosition.Y);
 			foreach (Control c in this.Controls)
 			{
 				c.Width = this.Width - (_xPadding * 2) - (this.VScroll ? (this.Width - this.ClientRectangle.Width) : 0);

@@ -211,7 +211,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 // Only the invalidated area is cleared to BackColor. With no items nothing is
                 // cleared, and only the border is drawn.
                 Region itemsRegion = new Region(e.ClipRectangle);
-                e.Graphics.FillRegion(new SolidBrush(this.BackColor), itemsRegion);
+                using (SolidBrush backBrush = new SolidBrush(this.BackColor))
+                    e.Graphics.FillRegion(backBrush, itemsRegion);
                 if (this.Items.Count > 0)
                 {
                     for (Int32 index = 0; index < this.Items.Count; index++)
@@ -241,6 +242,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                         }
                     }
                 }
+                itemsRegion.Dispose();
             }
 
             // The border is drawn after the rows so it lies on top of them.
@@ -302,7 +304,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             else
             {
                 e.DrawBackground();
-                DrawRow(e.Graphics, this.Font, new SolidBrush(e.ForeColor), e.Bounds, item, false);
+                using (SolidBrush sb = new SolidBrush(e.ForeColor))
+                    DrawRow(e.Graphics, this.Font, sb, e.Bounds, item, false);
             }
 
             DrawBounds(e.Graphics);
@@ -395,7 +398,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                     {
                         // SubText1 and SubText2 are joined with ", " only when both are present.
                         // Otherwise the non-empty one is shown alone.
-                        if (strSubTitle != string.Empty)
+                        if (!string.IsNullOrEmpty(strSubTitle))
                         {
                             strSubTitle += ", " + item.SubText2;
                         }
@@ -489,6 +492,15 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _fontCnt.Dispose();
+                _fontSubText.Dispose();
+                if (_gpBounds != null)
+                {
+                    _gpBounds.Dispose();
+                }
             }
             base.Dispose(disposing);
         }

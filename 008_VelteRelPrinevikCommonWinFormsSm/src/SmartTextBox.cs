@@ -355,10 +355,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart {
         /// Selects a range of text in the control.
         /// </summary>
         public void SelectAll() {
-            // The whole-text selection comes from txt_GotFocus's deferred timer once focus
+            // The whole-text selection also comes from txt_GotFocus's deferred timer once focus
             // actually changes.
             this.txt.Visible = true;
             this.txt.Focus();
+            this.txt.SelectAll();
         }
 
         #region "txt Event"
@@ -552,6 +553,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart {
         protected override void Dispose(bool disposing) {
             if (disposing && this.components != null) {
                 this.components.Dispose();
+            }
+            // The drop-down disposes the calendar it hosts.
+            if (disposing && this._monthDropdown != null) {
+                this._monthDropdown.Dispose();
             }
 
             base.Dispose(disposing);

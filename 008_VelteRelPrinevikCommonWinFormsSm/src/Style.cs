@@ -23,14 +23,14 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             AddStyle("CRM", Color.FromArgb(0x1a, 0xb3, 0x94), SmartButton.ButtonType.Green);
             AddStyle("FIT", Color.FromArgb(0x3e, 0x97, 0xdb), SmartButton.ButtonType.Blue);
             VisualStyle style = GetStyle(name);
-            // For an unknown name, the flag and default style keep their previous values, so a
-            // failed call can still return true.
+            // For an unknown name, the flag and default style keep their previous values, and the
+            // call returns false.
             if (style != null)
             {
                 _isInitialize = true;
                 _defaultStyle = style;
             }
-            return _isInitialize;
+            return (style != null);
         }
 
         public static void AddStyle(string name, Color color, SmartButton.ButtonType buttonType)

@@ -374,7 +374,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                         {
                             if (this.Text != string.Empty)
                             {
-                                if (_type == TextBoxType.Currency || _type == TextBoxType.Numeric)
+                                if (_type == TextBoxType.Currency)
                                 {
                                     ChangeTextToCurrency(this);
                                 }
@@ -1466,11 +1466,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                     DD = LTD;
                 }
 
-                if (HH > 24)
+                if (HH > 23)
                 {
                     HH = System.DateTime.Now.Hour;
                 }
-                if (mm > 60)
+                if (mm > 59)
                 {
                     mm = System.DateTime.Now.Minute;
                 }

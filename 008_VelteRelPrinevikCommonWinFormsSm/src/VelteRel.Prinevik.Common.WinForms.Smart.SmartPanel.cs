@@ -24,7 +24,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         #region BouondsColor
         [Category("모양")]
         [Browsable(true)]
-        [DefaultValue("221, 221, 221")]
+        [DefaultValue(typeof(Color), "221, 221, 221")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public Color BouondsColor
         {

@@ -88,7 +88,7 @@ namespace Prinevik.Tests
                 var search = new SearchControl();
                 Assert.Equal(Color.FromArgb(0x3e, 0x97, 0xdb), Child<SmartTextBox>(search, "txtValue").SelectedBorderColor);
 
-                Assert.True(StyleManager.InitializeStyle("NONE"));
+                Assert.False(StyleManager.InitializeStyle("NONE"));
                 Assert.Equal("FIT", StyleManager.DefaultStyle.Name);
             }
             finally { StyleManager.InitializeStyle("CRM"); }

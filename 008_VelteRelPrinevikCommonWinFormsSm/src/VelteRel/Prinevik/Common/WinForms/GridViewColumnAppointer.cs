@@ -477,8 +477,9 @@ namespace VelteRel.Prinevik.Common.WinForms
                         {
                             col.Width = _currentColumns[i].Width;
                         }
-                        else if (dgv.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill)
+                        else if (dgv.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill && _currentColumns[i].Width > 0)
                         {
+                            // A stored width of 0 is no weight, so the column keeps its own.
                             col.FillWeight = _currentColumns[i].Width;
                         }
                         break;
