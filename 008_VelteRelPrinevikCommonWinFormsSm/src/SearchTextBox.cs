@@ -15,7 +15,6 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		TextBoxEx txt = new TextBoxEx();
 
 		const int TextBoxLeft = 3;
-		const int TextBoxRight = 3;
         const int TextBoxTop = 5;
         const int TextBoxBottom = 3;
 

@@ -506,7 +506,8 @@ namespace Prinevik.Tests
             date.Text = "2026";
             Assert.Equal("", date.Text);
             date.Text = "20261345";
-            Click(date, new Point(Field<Rectangle>(date, "_rcRemove").X + 4, Field<Rectangle>(date, "_rcRemove").Y + 4));
+            var icon = Field<Rectangle>(date, "_rcRemove");
+            Click(date, new Point(icon.X + 4, icon.Y + 4));
             Field<ToolStripDropDown>(date, "_monthDropdown").Close();
         }
     }
