@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Data;
 using KTPCBizLib;
 
 
@@ -70,7 +69,7 @@ namespace VelteRel.Prinevik.Common.Device.CID
 
             if (phoneList.Length <= 0) return false;
 
-            KTPCBizLib.IKTDPhone phone = null;
+            IKTDPhone phone = null;
             for (int i = 0; i < phoneList.Length; i++)
             {
                 object value = phoneList.GetValue(i);
@@ -78,7 +77,7 @@ namespace VelteRel.Prinevik.Common.Device.CID
                 // Only COM entries are checked; other entries are skipped.
                 if (value.GetType().IsCOMObject)
                 {
-                    phone = value as KTPCBizLib.IKTDPhone;
+                    phone = value as IKTDPhone;
                     if (phone != null && (phone.Telnum == recvNumber))
                     {
                         if (phone.Ctc != 1)

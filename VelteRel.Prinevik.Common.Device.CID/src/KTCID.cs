@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VelteRel.Prinevik.Common.Device.CID;
 
 namespace VelteRel.Prinevik.Common.Device.CID
 {
