@@ -24,8 +24,8 @@ namespace Torbebex.Prinevik.Pay
         {
             InitializeComponent();
 
-            axKSNet_Dongle.SetImageSize(Convert.ToInt16(3));
-            axKSNet_Dongle.SetMinSignPixel(Convert.ToInt16(15));
+            axKSNet_Dongle.SetImageSize(3);
+            axKSNet_Dongle.SetMinSignPixel(15);
         }
 
         /// <summary>
