@@ -10,7 +10,7 @@ namespace IxbeTro
         /// <summary>
         /// Zero is the only success value. Every other member is a nonzero failure code.
         /// </summary>
-        SUCCESS                         = 0x0000,     /*Ӧÿ û*/  
+        SUCCESS                         = 0x0000,
       
       /*Data Function error code  DBF_FC_XXX */
         DBF_FC_INTERNAL                 = 0x7000,     /* Data Function internal error*/
@@ -29,7 +29,7 @@ namespace IxbeTro
         /// Each block keeps its own high byte (0x70 data function, 0x42 interface manager, 0x80
         /// API), so a code's range alone shows which layer reported it.
         /// </summary>
-        CLIF_FC_IMS_USER_STOP           = 0x4201,     /* client      ٿ */ 
+        CLIF_FC_IMS_USER_STOP           = 0x4201,
         CLIF_FC_IMS_ALREADY_EXIST       = 0x4202,     /* Client        */ 
         /// <summary>
         /// Caller-side reasons 0x4203 to 0x420A repeat in order as callee-side reasons 0x420C to
@@ -38,20 +38,20 @@ namespace IxbeTro
         /// </summary>
         CLIF_FC_IMS_CALLER_UNALLOC      = 0x4203,     /* Genesys          */ 
         CLIF_FC_IMS_CALLER_BUSY         = 0x4204,     /* Genesys     busy      */
-        CLIF_FC_IMS_CALLER_NOANS        = 0x4205,     /* Genesys      ־    */
+        CLIF_FC_IMS_CALLER_NOANS        = 0x4205,
         CLIF_FC_IMS_CALLER_DISCONNECT   = 0x4206,     /* Genesys    */
-        CLIF_FC_IMS_CALLER_NOTREACHABLE = 0x4207,     /* Genesys      (    ޽   */ 
-        CLIF_FC_IMS_CALLER_NOTAVAILABLE = 0x4208,     /* Genesys    ߿     */
+        CLIF_FC_IMS_CALLER_NOTREACHABLE = 0x4207,
+        CLIF_FC_IMS_CALLER_NOTAVAILABLE = 0x4208,
         CLIF_FC_IMS_CALLER_SVCRELEASE   = 0x4209,     /* Genesys       */
         CLIF_FC_IMS_CALLER_SVCCANCEL    = 0x420A,     /* Genesys       */
         CLIF_FC_IMS_CALLER_ABANDON      = 0x420B,     /* Genesys abandon     */ 
 
         CLIF_FC_IMS_CALLEE_UNALLOC      = 0x420C,     /* Caller         */ 
         CLIF_FC_IMS_CALLEE_BUSY         = 0x420D,     /* Caller    busy      */
-        CLIF_FC_IMS_CALLEE_NOANS        = 0x420E,     /* Caller      ־    */
+        CLIF_FC_IMS_CALLEE_NOANS        = 0x420E,
         CLIF_FC_IMS_CALLEE_DISCONNECT   = 0x420F,     /* Caller    */
-        CLIF_FC_IMS_CALLEE_NOTREACHABLE = 0x4210,     /* Caller      (    ޽   */ 
-        CLIF_FC_IMS_CALLEE_NOTAVAILABLE = 0x4211,     /* Caller    ߿     */
+        CLIF_FC_IMS_CALLEE_NOTREACHABLE = 0x4210,
+        CLIF_FC_IMS_CALLEE_NOTAVAILABLE = 0x4211,
         CLIF_FC_IMS_CALLEE_SVCRELEASE   = 0x4212,     /* Caller       */
         CLIF_FC_IMS_CALLEE_SVCCANCEL    = 0x4213,     /* Caller       */
         CLIF_FC_IMS_CALL_FAULT          = 0x4214,
@@ -121,23 +121,23 @@ namespace IxbeTro
         API_FC_INVALID_AUTHNO           = 0x801C,
         
         // API  callback event status
-        API_FC_BUSY                     = 0x801D,    /* ﹮        */
-        API_FC_NO_ANSWER                = 0x801E,    /* ﹮ޥ        */
-        API_FC_NOT_REACHABLE            = 0x801F,    /* ﹮    ȹ       */
-        API_FC_ABANDON                  = 0x8020,    /* ﹮        */
+        API_FC_BUSY                     = 0x801D,
+        API_FC_NO_ANSWER                = 0x801E,
+        API_FC_NOT_REACHABLE            = 0x801F,
+        API_FC_ABANDON                  = 0x8020,
         
-        API_FC_NOT_RECORDING            = 0x8021,    /* ѳ쵥    */
-        API_FC_ALREADY_RECORDING        = 0x8022,    /* ⵥ ߿     */
-        API_FC_RECORDING_STOPED         = 0x8023,    /* ѳ־    */
-        API_FC_NOT_AVAILABLE_RECORDING  = 0x8024,    /* ⵥ Ұ  */
-        API_FC_NOT_AVAILABLE_SERVICE    = 0x8025,    /* Service Ұ(   )  */
-        API_FC_UNALLOC                  = 0x8026,    /* □   ʴ      */
-        API_FC_RECORD_FAIL              = 0x8027,    /* ѳ    */
-        API_FC_RECORD_TIME_EXPIRED      = 0x8028,    /* ѳ ð  */
+        API_FC_NOT_RECORDING            = 0x8021,
+        API_FC_ALREADY_RECORDING        = 0x8022,
+        API_FC_RECORDING_STOPED         = 0x8023,
+        API_FC_NOT_AVAILABLE_RECORDING  = 0x8024,
+        API_FC_NOT_AVAILABLE_SERVICE    = 0x8025,
+        API_FC_UNALLOC                  = 0x8026,
+        API_FC_RECORD_FAIL              = 0x8027,
+        API_FC_RECORD_TIME_EXPIRED      = 0x8028,
         
         // API  Return Message 
-        API_FC_INVALID_PASSWD_LENGTH    = 0x8029,    /* password  ̿        */
-        API_FC_INVALID_PASSWD_CHARACTOR = 0x802A,    /* password 밳Ǵ ڰ    */
+        API_FC_INVALID_PASSWD_LENGTH    = 0x8029,
+        API_FC_INVALID_PASSWD_CHARACTOR = 0x802A,
         API_FC_INVALID_PASSWD_EXPIRED      = 0x802B,    /* password  */
         API_FC_INVALID_PASSWD_REUSE_TERM   = 0x802C,    /* password        */
         
@@ -148,8 +148,8 @@ namespace IxbeTro
                 
         API_FC_MAX_REG_USER_EXCEED      = 0x8071,    /*      Config value  */ 
         API_FC_MAX_REF_DN_EXCEED        = 0x8072,    /*      Config value  */    
-        API_FC_LIMIT_EXCEED             = 0x8073,    /* Event record ׸  Interface Manager     */     
-        API_FC_OVER_LENGTH              = 0x8074,    /* ΰ  Event record ׸    ʰ   */ 
+        API_FC_LIMIT_EXCEED             = 0x8073,
+        API_FC_OVER_LENGTH              = 0x8074,
         API_FC_NOT_ALLOWED_SERVICE      = 0x8075,
     }
 }

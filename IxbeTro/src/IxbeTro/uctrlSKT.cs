@@ -44,7 +44,8 @@ namespace IxbeTro
         /// Reflects only the last LOGIN or LOGOUT event handled, not a live check of the
         /// connection.
         /// </summary>
-        private bool _isLogin;        public bool IsLogin { get { return _isLogin; } }
+        private bool _isLogin;
+        public bool IsLogin { get { return _isLogin; } }
         private bool _isInitialize;
         private bool _isOnlyInitialize;
         public bool IsInitialize { get { return _isInitialize; } }

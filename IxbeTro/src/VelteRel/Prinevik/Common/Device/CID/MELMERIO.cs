@@ -2,7 +2,6 @@ using IxbeTro;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelteRel.Prinevik.Common.Device.CID;
 
 namespace VelteRel.Prinevik.Common.Device.CID
 {
