@@ -19,7 +19,7 @@ namespace VelteRel.Prinevik.Common.Device.AccessControl
         Add_User = 7,           // 사용자 추가
         
         /// <summary>
-        /// Values 8 to 11 follow the door and user codes in order.
+        /// Values 8 to 10 follow the door and user codes in order.
         /// </summary>
         Check_Version = 8,
         Certification_Success = 9,

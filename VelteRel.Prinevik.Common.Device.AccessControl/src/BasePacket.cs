@@ -1,5 +1,4 @@
 using System;
-using VelteRel.Prinevik.Common.Net;
 
 namespace VelteRel.Prinevik.Common.Device.AccessControl
 {
