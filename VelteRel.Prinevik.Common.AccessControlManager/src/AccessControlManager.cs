@@ -53,25 +53,18 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
 
         public void Initialize()
         {
-            try
-            {
-                // With no devices, returns before setting the started flag, so IsStart stays
-                // false.
-                if (_deviceList == null || _deviceList.Count < 1)
-                    return;
+            // With no devices, returns before setting the started flag, so IsStart stays
+            // false.
+            if (_deviceList == null || _deviceList.Count < 1)
+                return;
 
-                foreach (var device in _deviceList)
-                {
-                    Connect(device);
-                }
-                // Set only after every Connect call returned; an exception from any device leaves
-                // IsStart false, though earlier devices stay connected.
-                _start = true;
-            }
-            catch (Exception ex)
+            foreach (var device in _deviceList)
             {
-                throw;
+                Connect(device);
             }
+            // Set only after every Connect call returned; an exception from any device leaves
+            // IsStart false, though earlier devices stay connected.
+            _start = true;
 
         }
 
@@ -171,21 +164,14 @@ namespace VelteRel.Prinevik.Common.AccessControlManager
                     return true;
             }
 
-            try
-            {
-                IAccessControl client = null;
-                Load(_asmName, ref client);
-                // Handlers are attached before Connect so no early connection or data event is
-                // missed.
-                client.OnReceiveData += OnReceiveData;
-                client.OnConnected += client_OnConnected;
-                device.client = client;
-                device.Connect();
-            }
-            catch (Exception ex)
-            {
-                throw;
-            }
+            IAccessControl client = null;
+            Load(_asmName, ref client);
+            // Handlers are attached before Connect so no early connection or data event is
+            // missed.
+            client.OnReceiveData += OnReceiveData;
+            client.OnConnected += client_OnConnected;
+            device.client = client;
+            device.Connect();
 
             return true;
         }
