@@ -11,9 +11,9 @@ namespace VelteRel.Prinevik.Common.AutoPay
         #region Common
         public static string GetFieldInfo(object obj)
         {
-            var Fields = obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var fields = obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             var sb = new StringBuilder();
-            foreach (var field in Fields) sb.AppendLine($"{field.Name} : {field.GetValue(obj)}");
+            foreach (var field in fields) sb.AppendLine($"{field.Name} : {field.GetValue(obj)}");
             return sb.ToString();
         }
 
@@ -43,11 +43,11 @@ namespace VelteRel.Prinevik.Common.AutoPay
         /// <returns></returns>
         public static byte[] Hex2Bin(string hex)
         {
-            var Length = hex.Length;
+            var length = hex.Length;
 
-            byte[] bytes = new byte[Length / 2];
+            byte[] bytes = new byte[length / 2];
 
-            for (int i = 0; i < Length; i += 2)
+            for (int i = 0; i < length; i += 2)
                 bytes[i / 2] = Convert.ToByte(hex.Substring(i, 2), 16);
 
             return bytes;

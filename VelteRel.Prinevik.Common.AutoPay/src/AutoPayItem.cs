@@ -15,9 +15,9 @@ namespace VelteRel.Prinevik.Common.AutoPay
             return this.ToString(true, true);
         }
 
-        public string ToString(bool ignoreNull, bool Indented)
+        public string ToString(bool ignoreNull, bool indented)
         {
-            Formatting formatting = (Indented) ? Formatting.Indented : Formatting.None;
+            Formatting formatting = (indented) ? Formatting.Indented : Formatting.None;
             JsonSerializerSettings jsonSerializerSettings = new JsonSerializerSettings();
             if (ignoreNull)
             {

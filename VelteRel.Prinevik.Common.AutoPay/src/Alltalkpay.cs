@@ -34,7 +34,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
 
         private static object RequestURL(API action, string api_key, JObject data)
         {
-            var result = (object)null;
+            object result = null;
 
             try
             {
@@ -85,7 +85,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
         /// <returns></returns>
         private static string AES256Encrypt(string text, string password)
         {
-            UTF8Encoding UTF8 = new UTF8Encoding();
+            UTF8Encoding utf8 = new UTF8Encoding();
 
             var rijndaelCipher = new RijndaelManaged();
             rijndaelCipher.Padding = PaddingMode.PKCS7;
@@ -110,7 +110,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
             rijndaelCipher.Key = key;
             rijndaelCipher.IV = IV;
 
-            byte[] plainText = UTF8.GetBytes(text);
+            byte[] plainText = utf8.GetBytes(text);
             var encryptTransf = rijndaelCipher.CreateEncryptor();
             byte[] cipherText = encryptTransf.TransformFinalBlock(plainText, 0, plainText.Length);
             rijndaelCipher.Clear();
@@ -148,7 +148,7 @@ namespace VelteRel.Prinevik.Common.AutoPay
                     value = "암호화 키 매칭 실패.";
                     break;
                 case "2000":
-                    value = $"요청하신 정보로 허가된 가맹점이 존재하지 않습니다.";
+                    value = "요청하신 정보로 허가된 가맹점이 존재하지 않습니다.";
                     break;
                 case "2001":
                     value = "현재 심사 중인 가맹점/TID 입니다.";
@@ -182,8 +182,8 @@ namespace VelteRel.Prinevik.Common.AutoPay
 
             var key = RandomString(32);
             var enc_key = Convert.ToBase64String(Encoding.UTF8.GetBytes(key));
-            var JsonString = JsonConvert.SerializeObject(bill);
-            var enc_data = AES256Encrypt(JsonString, key);
+            var jsonString = JsonConvert.SerializeObject(bill);
+            var enc_data = AES256Encrypt(jsonString, key);
 
             System.Diagnostics.Trace.TraceInformation($"RequestSend.key::{key}");
 
@@ -210,12 +210,12 @@ namespace VelteRel.Prinevik.Common.AutoPay
         {
             Common.SetTLS();
 
-            var result = (CancelResult)null;
+            CancelResult result = null;
             var key = RandomString(32);
             var enc_key = Convert.ToBase64String(Encoding.UTF8.GetBytes(key));
 
-            var JsonString = JsonConvert.SerializeObject(cancel_data);
-            var enc_data = AES256Encrypt(JsonString, key);
+            var jsonString = JsonConvert.SerializeObject(cancel_data);
+            var enc_data = AES256Encrypt(jsonString, key);
             var msg = new JObject();
             msg.Add("enc_data", enc_data);
             msg.Add("enc_key", enc_key);
@@ -246,8 +246,8 @@ namespace VelteRel.Prinevik.Common.AutoPay
             var key = RandomString(32);
             var enc_key = Convert.ToBase64String(Encoding.UTF8.GetBytes(key));
 
-            var JsonString = JsonConvert.SerializeObject(data);
-            var enc_data = AES256Encrypt(JsonString, key);
+            var jsonString = JsonConvert.SerializeObject(data);
+            var enc_data = AES256Encrypt(jsonString, key);
             var msg = new JObject();
             msg.Add("enc_data", enc_data);
             msg.Add("enc_key", enc_key);
