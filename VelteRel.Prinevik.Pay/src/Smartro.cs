@@ -90,7 +90,7 @@ namespace VelteRel.Prinevik.Pay {
         }
 
         public Boolean PrintReceipt(string content) {
-            String header = "1B401D2100";
+            String hexData = "1B401D2100";
             Func<String, String> hexEncode = (String s) => {
                 int i = 0;
                 Byte[] bytes = Encoding.Default.GetBytes(s);
@@ -111,14 +111,14 @@ namespace VelteRel.Prinevik.Pay {
                 // Each line goes out as hex of its bytes in the system default code page, plus a
                 // line feed. For example, "A1" becomes "41310A". Empty content sends only the
                 // header, feeds and trailing command.
-                header = header + hexEncode(s);
+                hexData = hexData + hexEncode(s);
                 s = reader.ReadLine();
             }
             // Eight extra line feeds go after the content, before the trailing command.
-            header = header + "0A0A0A0A0A0A0A0A";
-            header = header + "1D56010D";
+            hexData = hexData + "0A0A0A0A0A0A0A0A";
+            hexData = hexData + "1D56010D";
             // The length passed is the hex text's character count, twice the byte count.
-            int ret = SMTCommon.SMTByPass(_peerName, 0x00, header, header.Length, 0x01, sb);
+            int ret = SMTCommon.SMTByPass(_peerName, 0x00, hexData, hexData.Length, 0x01, sb);
 
             // False when the terminal did not take the commands, e.g. when it is not connected.
             return ret >= 0;
