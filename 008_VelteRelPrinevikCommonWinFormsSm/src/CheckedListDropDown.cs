@@ -108,9 +108,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		{
 			// ItemCheck fires before the box changes state, so CheckedItems and GetItemChecked
 			// still show the old state and the item being ticked must be added by hand.
-			bool NewCheckedVal = e.NewValue == CheckState.Checked;
+			bool newCheckedVal = e.NewValue == CheckState.Checked;
 				
-			if (NewCheckedVal)
+			if (newCheckedVal)
 			{
 				_selectedItems.Clear();
 				_selectedItemIndices.Clear();
@@ -162,7 +162,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 			}
 			if (OnCheckedChanged != null)
 			{
-				OnCheckedChanged(NewCheckedVal, _checkedListBox.Items[e.Index].ToString());
+				OnCheckedChanged(newCheckedVal, _checkedListBox.Items[e.Index].ToString());
 			}
 		}
 		#endregion

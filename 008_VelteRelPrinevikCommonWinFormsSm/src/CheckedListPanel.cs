@@ -46,7 +46,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
         CheckedListItemActionDelegate OnCheckedListItemAction = null;
         private bool _additional = true;
-        private bool _alllowSearch = true;
+        private bool _allowSearch = true;
         public event EventHandler SearchVisibleChanged;
 
         private System.ComponentModel.IContainer components = null;
@@ -219,8 +219,8 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
         public bool AllowSearch
         {
-            get { return _alllowSearch; }
-            set { _alllowSearch = value; }
+            get { return _allowSearch; }
+            set { _allowSearch = value; }
         }
 
         public bool SearchVisible
@@ -275,7 +275,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 }
             }
 
-            if (_alllowSearch)
+            if (_allowSearch)
             {
                 // The search button is placed 10 px left of the add button's X, so this runs after
                 // the add position above.
@@ -323,7 +323,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             }
 
             Rectangle rcSearch = Rectangle.Inflate(_rcSearchButton, 3, 3);
-            if (_alllowSearch && rcSearch.Contains(e.Location))
+            if (_allowSearch && rcSearch.Contains(e.Location))
             {
                 btnSearch_Click(null, null);
                 return;

@@ -12,7 +12,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
     {
         #region ■ 필드변수
         private DataGridView _gridView;
-        private GridViewColumnAppointer _appinter;
+        private GridViewColumnAppointer _appointer;
 
         private bool _showSettings = true;
         private bool _showExcel = true;
@@ -255,7 +255,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         [System.ComponentModel.Browsable(false)]
         public GridViewColumnAppointer GridViewColumnAppinter
         {
-            get { return _appinter;}
+            get { return _appointer;}
         }
 
         /// <summary>
@@ -888,7 +888,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         public void SetDataGridView(string formName, DataGridView gridView, string checkColumn, IUserField[] userFields)
         {
             _gridView = gridView;
-            _appinter = new GridViewColumnAppointer(formName, gridView, userFields);
+            _appointer = new GridViewColumnAppointer(formName, gridView, userFields);
         }
         /// <summary>
         /// 항목설정에 대한 정보를 설정합니다.(코드를 통한)
@@ -901,7 +901,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             // This overload leaves _gridView untouched, so UpdateData applies column settings, and
             // counts rows, only if a grid was set by another overload.
-            _appinter = new GridViewColumnAppointer(formName, gridName, lstCols, userFields);
+            _appointer = new GridViewColumnAppointer(formName, gridName, lstCols, userFields);
         }
         #endregion
         #region -UpdateData(데이터갓수 갱신)
@@ -918,11 +918,11 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 lblCount.Tag = 0;
             }
 
-            if (_showSettings && _appinter != null && _gridView != null)
+            if (_showSettings && _appointer != null && _gridView != null)
             {
                 // Column settings are applied again after every count update while the settings
                 // button is enabled.
-                _appinter.Apply(_gridView);
+                _appointer.Apply(_gridView);
             }
         }
         #endregion
@@ -949,9 +949,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 }
             }
 
-            if (_showSettings && _appinter != null && _gridView != null)
+            if (_showSettings && _appointer != null && _gridView != null)
             {
-                _appinter.Apply(_gridView);
+                _appointer.Apply(_gridView);
             }
         }
         #endregion

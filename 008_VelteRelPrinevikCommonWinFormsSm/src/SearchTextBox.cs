@@ -28,7 +28,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		 
 		Color _clrSelectedBorder = Color.FromArgb(26, 179, 148);
 		
-		string _backgroudText = string.Empty;
+		string _backgroundText = string.Empty;
 		string _value = string.Empty;
 
 		System.ComponentModel.IContainer components;
@@ -87,9 +87,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
 		[System.ComponentModel.Browsable(true)]
 		public string BackgroundText {
-			get { return _backgroudText; }
+			get { return _backgroundText; }
 			set {
-				_backgroudText = value;
+				_backgroundText = value;
                 if (IsHandleCreated) {
                     Invalidate();
                 }
@@ -334,7 +334,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 // The hint stops RemoveWidth short of the right edge to keep it clear of the image
                 // area.
                 rcbackground.Width -= RemoveWidth;
-				TextRenderer.DrawText(e.Graphics, _backgroudText, Font, rcbackground, 
+				TextRenderer.DrawText(e.Graphics, _backgroundText, Font, rcbackground, 
 				                      Color.FromArgb(153, 153, 153), 
 				                      TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | 
 				                      TextFormatFlags.WordEllipsis

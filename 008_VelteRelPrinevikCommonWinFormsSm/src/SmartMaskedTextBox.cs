@@ -68,15 +68,15 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             set
             {
-                _backgroudText = value;
+                _backgroundText = value;
                 if (IsHandleCreated) Invalidate();
             }
             get
             {
-                return _backgroudText;
+                return _backgroundText;
             }
         }
-        private string _backgroudText = string.Empty;
+        private string _backgroundText = string.Empty;
 
 
         /// <summary>
@@ -580,7 +580,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 // The hint stops RemoveWidth short of the right edge so it never overlaps the
                 // icon.
                 rc.Width -= RemoveWidth;
-                TextRenderer.DrawText(e.Graphics, _backgroudText, this.Font, rc, Color.FromArgb(153, 153, 153), TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
+                TextRenderer.DrawText(e.Graphics, _backgroundText, this.Font, rc, Color.FromArgb(153, 153, 153), TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
             }
             if (this.txt.TextBoxType == TextBoxType.DateType)
             {

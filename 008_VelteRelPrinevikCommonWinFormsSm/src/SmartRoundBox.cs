@@ -125,9 +125,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
 			using (Region rgnTemp = new Region(e.ClipRectangle))
 			{
-				using (Brush brush1 = new SolidBrush(_backColor))
+				using (Brush brush = new SolidBrush(_backColor))
 				{
-					e.Graphics.FillRegion(brush1, rgnTemp);
+					e.Graphics.FillRegion(brush, rgnTemp);
 				}
 			}
 

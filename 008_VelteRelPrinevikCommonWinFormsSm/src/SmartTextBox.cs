@@ -25,7 +25,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart {
 
         private bool _showRemoveBox;
 
-        private string _backgroudText = string.Empty;
+        private string _backgroundText = string.Empty;
 
         private Color _clrSelectedBorder = Color.FromArgb(26, 179, 148);
 
@@ -100,9 +100,9 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart {
 
         [Browsable(true)]
         public string BackgroundText {
-            get { return this._backgroudText; }
+            get { return this._backgroundText; }
             set {
-                this._backgroudText = value;
+                this._backgroundText = value;
 
                 if (this.IsHandleCreated) {
                     this.Invalidate();
@@ -511,7 +511,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart {
                     rc.Width -= RemoveWidth;
 
                     TextRenderer.DrawText(e.Graphics, 
-                            this._backgroudText, 
+                            this._backgroundText, 
                             this.Font,
                             rc,
                             Color.FromArgb(0x99, 0x99, 0x99),

@@ -34,7 +34,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         /// Used by the ForeignCurrency Value/DValue setters. It allows at most two decimals, so
         /// 1234.5 becomes "1,234.5".
         /// </summary>
-        private string _forignFormat = "###,###.##";
+        private string _foreignFormat = "###,###.##";
         /// <summary>
         /// OnCreateControl overwrites this with White, so a focus colour only lasts if it is set
         /// after the handle is created.
@@ -219,7 +219,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 }
                 else if (_type == TextBoxType.ForeignCurrency)
                 {
-                    this.Text = value.ToString(_forignFormat);
+                    this.Text = value.ToString(_foreignFormat);
                 }
                 else if (_type == TextBoxType.Numeric)
                 {
@@ -262,7 +262,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 }
                 else if (_type == TextBoxType.ForeignCurrency)
                 {
-                    this.Text = value.ToString(_forignFormat);
+                    this.Text = value.ToString(_foreignFormat);
                 }
                 else if (_type == TextBoxType.Numeric)
                 {
@@ -352,7 +352,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
-            int _SelectStartIndex = 0;
+            int _selectStartIndex = 0;
 
             if (_type == Common.WinForms.TextBoxType.Currency || _type == Common.WinForms.TextBoxType.ForeignCurrency ||
                 _type == Common.WinForms.TextBoxType.Numeric || _type == Common.WinForms.TextBoxType.Phone ||
@@ -485,7 +485,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                                             // The caret is captured before formatting so it can be
                                             // restored and pushed past any inserted separator
                                             // below.
-                                            _SelectStartIndex = this.SelectionStart;
+                                            _selectStartIndex = this.SelectionStart;
                                             if (this._dateType == DateType.년월일시분)
                                             {
                                                 this.Text = SetDateWithTime(this.Text);
@@ -507,7 +507,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                                         // so deleting the colon rebuilds the HH:mm layout.
                                         if (_dateCheck == false || !this.Text.Contains(":"))
                                         {
-                                            _SelectStartIndex = this.SelectionStart;
+                                            _selectStartIndex = this.SelectionStart;
                                             this.Text = SetTime(this.Text);
                                         }
                                         else
@@ -541,7 +541,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                     }
                     else
                     {
-                        if (_type == TextBoxType.DateType) _SelectStartIndex = this.SelectionStart;
+                        if (_type == TextBoxType.DateType) _selectStartIndex = this.SelectionStart;
                     }
                     
                     // Right-aligned (currency) fields always keep the caret at the end, because
@@ -554,7 +554,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                     {
                             if (_type == TextBoxType.DateType && _dateType != DateType.시분)
                             {
-                                if (_SelectStartIndex != 0)
+                                if (_selectStartIndex != 0)
                                 {
                                     // A dash was just inserted in front of the caret, so the caret
                                     // moves one further to stay after the typed digit. Length 8 is
@@ -562,22 +562,22 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                                     // before the caret.
                                     if (this.Text.Contains("-") && (_dateCheck == false && this.Text.Length != 8))
                                     {
-                                        _SelectStartIndex += 1;
+                                        _selectStartIndex += 1;
                                     }
 
-                                    this.SelectionStart = _SelectStartIndex;
+                                    this.SelectionStart = _selectStartIndex;
                                 }
                             }
                             else if (_type == TextBoxType.DateType && _dateType == DateType.시분)
                             {
-                                if (_SelectStartIndex != 0)
+                                if (_selectStartIndex != 0)
                                 {
                                     if (this.Text.Contains(":") && _dateCheck == false)
                                     {
-                                        _SelectStartIndex += 1;
+                                        _selectStartIndex += 1;
                                     }
 
-                                    this.SelectionStart = _SelectStartIndex;
+                                    this.SelectionStart = _selectStartIndex;
                                 }
                             }
                             else
