@@ -97,23 +97,23 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
         private int getPreferDropDownHeight()
         {
-            int num = 0;
+            int height = 0;
             if (this._autoDropdownHeight)
             {
                 // Each row is 26 px plus 5 px of frame. For example, 4 rows gives 26*4+5 = 109 and
                 // 12 rows gives 317, which is capped to the default maximum of 300. With no table
                 // it sizes for 3 rows (83), and an empty view still reserves one row (31).
-                num = 26 * ((this._dtData != null) ? Math.Max(this._dtData.DefaultView.Count, 1) : 3) + 5;
-                if (num > this._maxDropdownHeight)
+                height = ITEM_HEIGHT * ((this._dtData != null) ? Math.Max(this._dtData.DefaultView.Count, 1) : 3) + 5;
+                if (height > this._maxDropdownHeight)
                 {
-                    num = this._maxDropdownHeight;
+                    height = this._maxDropdownHeight;
                 }
             }
             else
             {
-                num = (this._dropdownHeight == 0) ? 200 : this._dropdownHeight;
+                height = (this._dropdownHeight == 0) ? 200 : this._dropdownHeight;
             }
-            return num;
+            return height;
         }
 
         private void InitializeComponent()
@@ -516,8 +516,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 
         private void _lstBox_MeasureItem(object sender, MeasureItemEventArgs e)
         {
-            // This must match the 26 px per row used in getPreferDropDownHeight, or the computed
-            // dropdown height will not fit the rows.
+            // getPreferDropDownHeight sizes the dropdown by the same ITEM_HEIGHT per row.
             e.ItemHeight = ITEM_HEIGHT;
         }
 

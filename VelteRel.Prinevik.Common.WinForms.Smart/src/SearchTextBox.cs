@@ -306,7 +306,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
 		#endregion
 
 		void SearchTextBox_Resize(object sender, EventArgs e) {
-            txt.Location = new System.Drawing.Point(3, TextBoxTop);
+            txt.Location = new System.Drawing.Point(TextBoxLeft, TextBoxTop);
             txt.Size = new System.Drawing.Size(this.Width - RemoveWidth - TextBoxLeft, this.Height - TextBoxTop - TextBoxBottom);
             _rcRemove.X = this.Width - _rcRemove.Width * 2;
         }

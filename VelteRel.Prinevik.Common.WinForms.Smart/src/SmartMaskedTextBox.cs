@@ -371,7 +371,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
                 if (this.txt.Visible == false)
                 {
                     Point pt = txt.Location;
-                    if (pt.X != 3 || txt.Location.Y != 5)
+                    if (pt.X != TextBoxLeft || txt.Location.Y != TextBoxTop)
                     {
                         SmartTextBox_Resize(null, null);
                     }
@@ -492,7 +492,7 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
             {
                 this.txt.Visible = false;
             }
-            this.txt.Size = new System.Drawing.Size(this.Width - ((this.txt.TextBoxType == TextBoxType.DateType) ? RemoveWidth : 3) - 3, this.Height - 5 - 3);
+            this.txt.Size = new System.Drawing.Size(this.Width - ((this.txt.TextBoxType == TextBoxType.DateType) ? RemoveWidth : TextBoxLeft) - TextBoxRight, this.Height - TextBoxTop - TextBoxBottom);
             this.Invalidate();
 
             // Tag holds the text captured in txt_GotFocus, so ValueChanged fires on leave only
