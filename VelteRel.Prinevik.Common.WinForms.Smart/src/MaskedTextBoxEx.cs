@@ -25,8 +25,10 @@ namespace VelteRel.Prinevik.Common.WinForms.Smart
         {
             get
             {
-                // Only a date box reads a partly filled mask as empty; a phone number whose middle
-                // group has three digits is kept.
+                // A phone box reads as empty until every required position is filled, so a middle
+                // group of three digits is kept; a date box reads as empty until its mask is full.
+                if (_type == TextBoxType.Phone)
+                    return base.MaskCompleted ? base.Text : String.Empty;
                 if (_type == TextBoxType.DateType && (_dateType == DateType.년 || _dateType == DateType.년월 || _dateType == DateType.년월일 ||
                     _dateType == DateType.년월일시분 || _dateType == DateType.시분))
                 {

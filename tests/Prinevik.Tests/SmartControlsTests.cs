@@ -495,6 +495,9 @@ namespace Prinevik.Tests
         public void SmartMaskedTextBoxFormatsItsInput()
         {
             var phone = Show(new SmartMaskedTextBox { TextBoxType = TextBoxType.Phone });
+            Assert.Equal("", phone.Text);
+            phone.Text = "0104";
+            Assert.Equal("", phone.Text);
             phone.Text = "01012345678";
             Assert.Equal("010-1234-5678", phone.Text);
             phone.Text = "010 1234567";
